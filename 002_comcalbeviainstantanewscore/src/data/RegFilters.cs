@@ -1,0 +1,38 @@
+using System;
+using Microsoft.Win32;
+
+namespace com.calbevia.instantanews.core.data
+{
+    internal class RegFilters
+    {
+        private RegistryKey _InstantaNewsFiltersKey;
+
+        public RegFilters(string currentuser)
+        {
+            _InstantaNewsFiltersKey = RegKeys.getInstance(currentuser).InstantaNewsFiltersKey;
+        }
+
+        public void createFilterKey(string aFilterlName)
+        {
+            _InstantaNewsFiltersKey.CreateSubKey(aFilterlName);
+        }
+
+        public bool deleteFilterKey(string aFilterlName)
+        {
+            try
+            {
+                _InstantaNewsFiltersKey.DeleteSubKeyTree(aFilterlName);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                return false;
+            }
+        }
+
+        public string[] getFiltersNames()
+        {
+            return _InstantaNewsFiltersKey.GetSubKeyNames();
+        }
+    }
+}
