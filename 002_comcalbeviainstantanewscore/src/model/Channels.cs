@@ -1,5 +1,4 @@
 using System.Collections;
-using com.calbevia.instantanews.core.util;
 using com.calbevia.instantanews.core.data;
 using Microsoft.Win32;
 namespace com.calbevia.instantanews.core.model

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using com.calbevia.instantanews.core.util;
 
 namespace com.calbevia.instantanews.core.model
 {

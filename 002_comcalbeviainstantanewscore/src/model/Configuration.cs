@@ -9,7 +9,6 @@ using Microsoft.Win32;
 
 using TorraRen;
 using com.calbevia.instantanews.core.data;
-using com.calbevia.instantanews.core.util;
 
 using Outlook=Microsoft.Office.Interop.Outlook;
 

@@ -1,5 +1,4 @@
 using System.Collections;
-using com.calbevia.instantanews.core.util;
 
 namespace com.calbevia.instantanews.core.model
 {

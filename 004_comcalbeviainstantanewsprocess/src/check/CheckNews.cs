@@ -72,11 +72,11 @@ namespace com.calbevia.instantanews.process.check
             _ThreadCheck.Start();
             
             String language = "";
-            if (_Configuration.ApplicationLanguage == Languages.Brazilian)
+            if (_Configuration.ApplicationLanguage == Languages.pt_BR)
                 language = "pt-BR";
-            else if (_Configuration.ApplicationLanguage == Languages.English)
+            else if (_Configuration.ApplicationLanguage == Languages.en_US)
                 language = "en-US";
-            else if (_Configuration.ApplicationLanguage == Languages.German)
+            else if (_Configuration.ApplicationLanguage == Languages.de_DE)
                 language = "de-DE";
 
             CultureInfo oldCI = new CultureInfo(language);
@@ -114,11 +114,11 @@ namespace com.calbevia.instantanews.process.check
                 _ThreadForm.Start();
 
                 String language = "";
-                if (_Configuration.ApplicationLanguage == Languages.Brazilian)
+                if (_Configuration.ApplicationLanguage == Languages.pt_BR)
                     language = "pt-BR";
-                else if (_Configuration.ApplicationLanguage == Languages.English)
+                else if (_Configuration.ApplicationLanguage == Languages.en_US)
                     language = "en-US";
-                else if (_Configuration.ApplicationLanguage == Languages.German)
+                else if (_Configuration.ApplicationLanguage == Languages.de_DE)
                     language = "de-DE";
 
                 CultureInfo oldCI = new CultureInfo(language);

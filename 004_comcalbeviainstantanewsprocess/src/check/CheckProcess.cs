@@ -3,7 +3,6 @@ using System.Data.SqlClient;
 using System.Collections;
 using System.Threading;
 
-using com.calbevia.instantanews.core.common;
 using com.calbevia.instantanews.core.model;
 using com.calbevia.instantanews.parser.rss;
 

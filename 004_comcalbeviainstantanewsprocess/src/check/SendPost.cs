@@ -4,7 +4,6 @@ using com.calbevia.instantanews.parser.rss;
 using com.calbevia.instantanews.core.model;
 using com.calbevia.instantanews.process.outlook;
 using com.calbevia.instantanews.process.machine;
-using com.calbevia.instantanews.core.common;
 
 namespace com.calbevia.instantanews.process.check
 {

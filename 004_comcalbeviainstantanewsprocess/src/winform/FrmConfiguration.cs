@@ -548,11 +548,11 @@ namespace  com.calbevia.instantanews.process.winform
 			ckbCheckStatus.Checked = _Configuration.AutoCheckFormStatusIsActivated;
 			nudTime.Value = _Configuration.AutoCheckTimeInterval;
 
-			if (_Configuration.ApplicationLanguage == Languages.ptBR)
+			if (_Configuration.ApplicationLanguage == Languages.pt_BR)
 				cmbMulti.Text = _Configuration.ApplicationResourceManager.GetString("process_winform_FrmConfiguration_AutoVerifycmbMulti1");
-			else if (Languages.enUS == _Configuration.ApplicationLanguage)
+			else if (Languages.en_US == _Configuration.ApplicationLanguage)
 				cmbMulti.Text = _Configuration.ApplicationResourceManager.GetString("process_winform_FrmConfiguration_AutoVerifycmbMulti2");
-			else if (Languages.esES == _Configuration.ApplicationLanguage)
+			else if (Languages.de_DE == _Configuration.ApplicationLanguage)
 				cmbMulti.Text = _Configuration.ApplicationResourceManager.GetString("process_winform_FrmConfiguration_AutoVerifycmbMulti3");
 
 			ckbCheckStatus.Enabled = ckbCheck.Checked;
@@ -650,11 +650,11 @@ namespace  com.calbevia.instantanews.process.winform
 			else
 			{
 				if (cmbMulti.Text == _Configuration.ApplicationResourceManager.GetString("process_winform_FrmConfiguration_AutoVerifycmbMulti1"))
-					_Configuration.ApplicationLanguage = Languages.ptBR;
+					_Configuration.ApplicationLanguage = Languages.pt_BR;
 				else if (cmbMulti.Text == _Configuration.ApplicationResourceManager.GetString("process_winform_FrmConfiguration_AutoVerifycmbMulti2"))
-					_Configuration.ApplicationLanguage = Languages.enUS;
+					_Configuration.ApplicationLanguage = Languages.en_US;
 				else if (cmbMulti.Text == _Configuration.ApplicationResourceManager.GetString("process_winform_FrmConfiguration_AutoVerifycmbMulti3"))
-					_Configuration.ApplicationLanguage = Languages.esES;
+					_Configuration.ApplicationLanguage = Languages.de_DE;
 
 
 				_Configuration.Profile = txtProfile.Text;

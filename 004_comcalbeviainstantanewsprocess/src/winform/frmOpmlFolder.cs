@@ -7,17 +7,9 @@ using System.Text;
 using System.Data;
 
 using com.calbevia.instantanews.core;
-using com.calbevia.instantanews.core.util;
 using com.calbevia.instantanews.core.model;
-using com.calbevia.instantanews.model;
-using com.calbevia.instantanews.core.service;
-using com.calbevia.instantanews.core.install;
 using com.calbevia.instantanews.parser.opml;
 using com.calbevia.instantanews.parser.rss;
-using com.calbevia.instantanews.parser.xml;
-using com.calbevia.instantanews.client;
-using com.calbevia.instantanews.parser.exception;
-using com.calbevia.instantanews.core.exception;
 
 namespace com.calbevia.instantanews.process.winform
 {
@@ -62,7 +54,7 @@ namespace com.calbevia.instantanews.process.winform
 			InitializeComponent();
 
 			// opml export
-			if (aOpmlType == OpmlTypes.Export)
+			if (aOpmlType == OpmlTypes.ExportInstantaNews)
 			{
 				this._Configuration = aConfiguration;
 				this._OpmlType      = aOpmlType;
@@ -89,7 +81,7 @@ namespace com.calbevia.instantanews.process.winform
 
 			// Only one logo is shown, matching the list's source; some logos share a location, so
 			// a new type must hide the others.
-			if (this._OpmlType == OpmlTypes.Export || this._OpmlType == OpmlTypes.ImportInstantaNews)
+			if (this._OpmlType == OpmlTypes.ExportInstantaNews || this._OpmlType == OpmlTypes.ImportInstantaNews)
 			{
 				imgCalbevia.Visible = false;
 				imgFabrica.Visible = false;
@@ -121,7 +113,7 @@ namespace com.calbevia.instantanews.process.winform
 
 		private void loadStrings()
 		{
-			if (this._OpmlType == OpmlTypes.Export)
+			if (this._OpmlType == OpmlTypes.ExportInstantaNews)
 			{
 				this.Text                                        = this._Configuration.ApplicationResourceManager.GetString("process_winform_FrmOpmlFolder_ExportHeader");
 				this.lblHeader.Text                              = this._Configuration.ApplicationResourceManager.GetString("process_winform_FrmOpmlFolder_ExportHeader");
@@ -364,7 +356,7 @@ namespace com.calbevia.instantanews.process.winform
 		private void btnNext_Click(object sender, System.EventArgs e)
 		{
 			// opml export
-			if (this._OpmlType == OpmlTypes.Export)
+			if (this._OpmlType == OpmlTypes.ExportInstantaNews)
 			{
 				// Folder type passed on: 2 when the channel name is used as the folder, 1 when the
 				// category structure is followed.

@@ -221,7 +221,7 @@ namespace com.calbevia.instantanews.process.winform
 			_Configuration = aConfiguration;
 			// loadStrings reads _OpmlTypes and _Configuration, so both must be set before it runs.
 			loadStrings();
-			if (aOpmlType == OpmlTypes.Export) {
+			if (aOpmlType == OpmlTypes.ExportInstantaNews) {
 				int i;
 				// With aFolderType 2 each outline's category is overwritten with its title plus a
 				// newline before the file is written, so the exported file carries one category
@@ -256,7 +256,7 @@ namespace com.calbevia.instantanews.process.winform
 					// A trial install caps the total channel count; when existing plus imported
 					// would reach the cap, only the remaining room is imported. Example: cap 10, 7
 					// existing, 5 in file gives 3 imported.
-					if ((_Configuration.InstantaNewsVersion == InstantaNewsVersions.Trial) && (_Configuration.EvaluationChannels <= Channels.getInstance(_Configuration.CurrentUser).Count + aOpmlFile.outlinesCount())) {
+					if ((_Configuration.InstantaNewsVersion == InstantaNewsVersions.Evaluation) && (_Configuration.EvaluationChannels <= Channels.getInstance(_Configuration.CurrentUser).Count + aOpmlFile.outlinesCount())) {
 						vMaxOutlines = _Configuration.EvaluationChannels - Channels.getInstance(_Configuration.CurrentUser).Count;
 						// The looked-up message is discarded, so no trial notice is shown here.
 						_Configuration.ApplicationResourceManager.GetString("process_winform_FrmOpmlOK_MsgDemo");
@@ -319,7 +319,7 @@ namespace com.calbevia.instantanews.process.winform
 			// Atualiza Imagens
 			switch (aOpmlType)
 			{
-				case OpmlTypes.Export:
+				case OpmlTypes.ExportInstantaNews:
 				case OpmlTypes.ImportInstantaNews:
 					imgCalbevia.Visible = false;
 					imgFabrica.Visible = false;
@@ -350,7 +350,7 @@ namespace com.calbevia.instantanews.process.winform
 
 		private void loadStrings()
 		{
-			if (_OpmlTypes == OpmlTypes.Export) {
+			if (_OpmlTypes == OpmlTypes.ExportInstantaNews) {
 				lblHeader.Text = _Configuration.ApplicationResourceManager.GetString("process_winform_FrmOpmlOK_HeaderExport");
 				lblHeaderDescription.Text = _Configuration.ApplicationResourceManager.GetString("process_winform_FrmOpmlOK_HeaderDescriptionExport");
 			} else {

@@ -4,9 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using com.calbevia.instantanews.core;
-using com.calbevia.instantanews.core.manager.login.http;
 using com.calbevia.instantanews.parser.opml;
-using com.calbevia.instantanews.core.manager.xml;
 using com.calbevia.instantanews.core.model;
 using com.calbevia.instantanews.parser.rss;
 namespace com.calbevia.instantanews.process.winform
@@ -40,7 +38,7 @@ namespace com.calbevia.instantanews.process.winform
 			
 			// Only Export keeps the OpmlFile and folder type; those two values are used only by
 			// the Export branch of btnNext_Click.
-			if ((aOpmlType == OpmlTypes.Export))
+			if ((aOpmlType == OpmlTypes.ExportInstantaNews))
             {
                 _Configuration = aConfiguration;
                 _OpmlType = aOpmlType;
@@ -69,7 +67,7 @@ namespace com.calbevia.instantanews.process.winform
             }
 
             // Exactly one logo is shown per type. Export and file import share the same logo.
-            if((_OpmlType == OpmlTypes.Export)||(_OpmlType == OpmlTypes.ImportInstantaNews))
+            if((_OpmlType == OpmlTypes.ExportInstantaNews)||(_OpmlType == OpmlTypes.ImportInstantaNews))
             {
                 imgCalbevia.Visible = false;
                 imgFabrica.Visible = false;
@@ -295,7 +293,7 @@ namespace com.calbevia.instantanews.process.winform
 
 		private void loadStrings()
         {
-            if(_OpmlType==OpmlTypes.Export)
+            if(_OpmlType==OpmlTypes.ExportInstantaNews)
             {
                 this.Text = _Configuration.ApplicationResourceManager.GetString("process_winform_FrmOpmlPath_ExportHeader");
                 lblHeader.Text = _Configuration.ApplicationResourceManager.GetString("process_winform_FrmOpmlPath_ExportHeader");
@@ -372,7 +370,7 @@ namespace com.calbevia.instantanews.process.winform
 
         private void btnNext_Click(object sender, System.EventArgs e)
         {
-            if(_OpmlType == OpmlTypes.Export)
+            if(_OpmlType == OpmlTypes.ExportInstantaNews)
             {
                 frmOpmlOk f = new frmOpmlOk(_Configuration, _OpmlFile, txtUrl.Text, _FolderType, _OpmlType);
                 // This form is hidden rather than closed, so testResult can show it again if the
@@ -443,7 +441,7 @@ namespace com.calbevia.instantanews.process.winform
                 }
             }
 
-            if(_OpmlType == OpmlTypes.Export)
+            if(_OpmlType == OpmlTypes.ExportInstantaNews)
             {
                 SaveFileDialog oSaveFileDialog = new SaveFileDialog();
                 oSaveFileDialog.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal);

@@ -4,12 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using com.calbevia.instantanews.core.model;
-using com.calbevia.instantanews.core.exception;
-using com.calbevia.instantanews.core.service;
 using com.calbevia.instantanews.parser.opml;
-using com.calbevia.instantanews.process.steps;
-using com.calbevia.instantanews.process.exception;
-using com.calbevia.instantanews.parser.util;
 
 namespace com.calbevia.instantanews.process.winform
 {
