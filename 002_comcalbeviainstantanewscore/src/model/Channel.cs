@@ -87,7 +87,7 @@ namespace com.calbevia.instantanews.core.model
                 if (_SecPassword != value)
                 {
                     TorraRen.SymmCrypto oCrypter = new TorraRen.SymmCrypto(TorraRen.SymmCrypto.SymmProvEnum.Rijndael);
-                    string secpassword = oCrypter.Encrypting(value, "ENCRYPTION_KEY_PLACEHOLDER"); 
+                    string secpassword = oCrypter.Encrypting(value, ""); 
                    
                     _RegChannel.SecPassword = secpassword;
                     _SecPassword = secpassword;

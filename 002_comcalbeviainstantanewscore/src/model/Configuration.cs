@@ -97,7 +97,7 @@ namespace com.calbevia.instantanews.core.model
 			set
 			{
 				SymmCrypto MyPidCrypto = new SymmCrypto(SymmCrypto.SymmProvEnum.Rijndael);
-				string CipherText = MyPidCrypto.Encrypting(value,"REPLACE_WITH_KEY");
+				string CipherText = MyPidCrypto.Encrypting(value,"");
 				_RegInstantaNews.InstantaNewsProxyPassword = CipherText;
 				_ProxyPassword = CipherText;
 			}

@@ -1,0 +1,76 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Text;
+using System.Threading;
+using Microsoft.Win32;
+using com.calbevia.instantanews.core.model;
+
+namespace InstantaNews.Tests
+{
+    /// <summary>Each test starts from an empty registry and fresh model singletons.</summary>
+    public abstract class AddinTest : IDisposable
+    {
+        protected AddinTest()
+        {
+            Configuration.Dispose();
+            Registry.CurrentUser.DeleteSubKeyTree("SOFTWARE\\Calbevia", false);
+        }
+
+        public virtual void Dispose()
+        {
+            Configuration.Dispose();
+        }
+
+        /// <summary>Writes an RSS 2.0 feed holding the given item titles, newest first, and returns its path.</summary>
+        protected static string WriteFeed(string title, params string[] items)
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+            File.WriteAllText(path, Feed(title, items));
+            return path;
+        }
+
+        protected static string Feed(string title, params string[] items)
+        {
+            StringBuilder rss = new StringBuilder("<?xml version=\"1.0\"?><rss version=\"2.0\"><channel><title>" + title + "</title><link>http://example.org/</link><description>d</description>");
+            foreach (string item in items)
+                rss.Append("<item><title>" + item + "</title><link>http://example.org/" + item.GetHashCode() + "</link><description>about " + item + "</description></item>");
+            return rss.Append("</channel></rss>").ToString();
+        }
+    }
+
+    /// <summary>Serves one feed on the loopback behind a Basic login.</summary>
+    public sealed class SecuredFeed : IDisposable
+    {
+        private readonly HttpListener _Listener = new HttpListener();
+        public readonly string Url;
+
+        public SecuredFeed(string login, string password, string feed)
+        {
+            int port = new Random().Next(20000, 40000);
+            Url = "http://127.0.0.1:" + port + "/feed.xml";
+            _Listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+            _Listener.AuthenticationSchemes = AuthenticationSchemes.Basic;
+            _Listener.Start();
+            new Thread(delegate()
+            {
+                while (_Listener.IsListening)
+                {
+                    HttpListenerContext context;
+                    try { context = _Listener.GetContext(); } catch { return; }
+                    HttpListenerBasicIdentity who = (HttpListenerBasicIdentity)context.User.Identity;
+                    bool allowed = who.Name == login && who.Password == password;
+                    byte[] body = Encoding.UTF8.GetBytes(allowed ? feed : "denied");
+                    context.Response.StatusCode = allowed ? 200 : 401;
+                    context.Response.OutputStream.Write(body, 0, body.Length);
+                    context.Response.Close();
+                }
+            }) { IsBackground = true }.Start();
+        }
+
+        public void Dispose()
+        {
+            _Listener.Close();
+        }
+    }
+}
