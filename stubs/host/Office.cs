@@ -27,7 +27,7 @@ namespace Microsoft.Office.Core
         public CommandBarButton Add(object Type = null, object Id = null, object Parameter = null, object Before = null, object Temporary = null)
         {
             CommandBarButton button = new CommandBarButton();
-            Add(button);
+            base.Add(button);
             return button;
         }
     }

@@ -61,7 +61,7 @@ namespace com.calbevia.instantanews.core.model
 			int i;
 			for(i = 0 ; i < ChannelsNames.Length ; i++)
 			{
-				if(aName == ChannelsNames[i])
+				if(string.Compare(aName, ChannelsNames[i], true) == 0)
 				{
 					return -1;
 				}
@@ -93,7 +93,7 @@ namespace com.calbevia.instantanews.core.model
 				for(int i = 0; i < _Channels.Count ; i++)
 				{
 					Channel aChannel = (Channel)_Channels[i];
-					if(aChannel.Name == aName) return aChannel;
+					if(string.Compare(aChannel.Name, aName, true) == 0) return aChannel;
 				}
 				return null;
 			}
@@ -122,7 +122,7 @@ namespace com.calbevia.instantanews.core.model
 		{
 			for(int i = 0 ; i < _Channels.Count ; i++)
 			{
-				if(this[i].Name == aName)
+				if(string.Compare(this[i].Name, aName, true) == 0)
 				{
 					return i;
 				}

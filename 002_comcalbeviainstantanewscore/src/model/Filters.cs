@@ -58,7 +58,7 @@ namespace com.calbevia.instantanews.core.model
 			int i;
 			for(i = 0 ; i < FiltersNames.Length ; i++)
 			{
-				if(aName == FiltersNames[i])
+				if(string.Compare(aName, FiltersNames[i], true) == 0)
 				{
 					return -1;
 				}
@@ -125,7 +125,7 @@ namespace com.calbevia.instantanews.core.model
 				for(int i = 0; i < _Filters.Count ; i++)
 				{
 					Filter aFilter = _Filters[i] as Filter;
-					if(aFilter.Name == aName) return aFilter;
+					if(string.Compare(aFilter.Name, aName, true) == 0) return aFilter;
 				}
 				return null;
 			}
@@ -143,7 +143,7 @@ namespace com.calbevia.instantanews.core.model
 		{
 			for(int i = 0; i < _Filters.Count ; i ++)
 			{
-				if(this[i].Name == aName)
+				if(string.Compare(this[i].Name, aName, true) == 0)
 				{
 					return i;
 				}

@@ -466,7 +466,7 @@ namespace com.calbevia.instantanews.process.winform {
 		private void dgChannels_DataSourceChanged(object sender, System.EventArgs e) {
 			DataView curView = (DataView)dgChannels.DataSource;
 			// Change, Export and Remove need at least one row and are disabled for an empty list.
-			if (curView.Count >= 1) {
+			if (curView != null && curView.Count >= 1) {
 				btnChange.Enabled = true;
 				btnExport.Enabled = true;
 				btnRemove.Enabled = true;
