@@ -3,6 +3,7 @@ using System.IO;
 using System.Net;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using Microsoft.Win32;
 using com.calbevia.instantanews.core.model;
 
@@ -36,6 +37,35 @@ namespace InstantaNews.Tests
             foreach (string item in items)
                 rss.Append("<item><title>" + item + "</title><link>http://example.org/" + item.GetHashCode() + "</link><description>about " + item + "</description></item>");
             return rss.Append("</channel></rss>").ToString();
+        }
+    }
+
+    /// <summary>Plays the user: while a call runs, each window it opens is handed to an answer.</summary>
+    public static class User
+    {
+        /// <summary>Runs the call; every 300 ms the newest window open is given to answer, which clicks in it.</summary>
+        public static void Answer(Action call, Action<Form> answer)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 300 };
+            timer.Tick += delegate
+            {
+                Form top = null;
+                foreach (Form form in Application.OpenForms)
+                    if (form.Visible) top = form;
+                if (top != null) answer(top);
+            };
+            timer.Start();
+            try { call(); } finally { timer.Dispose(); }
+        }
+
+        public static void Click(Form form, string button)
+        {
+            ((Button)form.Controls.Find(button, true)[0]).PerformClick();
+        }
+
+        public static Control Get(Form form, string control)
+        {
+            return form.Controls.Find(control, true)[0];
         }
     }
 
