@@ -43,19 +43,34 @@ namespace InstantaNews.Tests
     /// <summary>Plays the user: while a call runs, each window it opens is handed to an answer.</summary>
     public static class User
     {
-        /// <summary>Runs the call; every 300 ms the newest window open is given to answer, which clicks in it.</summary>
+        /// <summary>Runs the call; every 300 ms the newest window open is given to answer, which clicks in it.
+        /// A window still open after a minute is closed and the call fails.</summary>
         public static void Answer(Action call, Action<Form> answer)
         {
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 300 };
+            DateTime deadline = DateTime.Now.AddSeconds(60);
+            string stuck = null;
+            bool pending = false;
             timer.Tick += delegate
             {
                 Form top = null;
                 foreach (Form form in Application.OpenForms)
                     if (form.Visible) top = form;
-                if (top != null) answer(top);
+                if (DateTime.Now > deadline && top != null)
+                {
+                    stuck = stuck ?? top.GetType().Name + " " + top.Text;
+                    top.Close();
+                }
+                else if (top != null && !pending)
+                {
+                    // posted, so that a window the answer opens gets its own ticks
+                    pending = true;
+                    top.BeginInvoke((MethodInvoker)delegate { pending = false; answer(top); });
+                }
             };
             timer.Start();
             try { call(); } finally { timer.Dispose(); }
+            if (stuck != null) throw new TimeoutException("the answer left this window open: " + stuck);
         }
 
         public static void Click(Form form, string button)
