@@ -55,6 +55,22 @@ namespace InstantaNews.Tests
         }
 
         [Fact]
+        public void BackShowsThePreviousStepAgain()
+        {
+            List<string> seen = new List<string>();
+            DialogResult result = DialogResult.None;
+            User.Answer(() => result = new frmOpmlImport(_Conf).ShowDialog(), delegate(Form f)
+            {
+                seen.Add(f.GetType().Name);
+                if (f is frmOpmlImport && seen.Count == 1) User.Click(f, "btnNext");
+                else if (f is frmOpmlPath) User.Click(f, "btnBack");
+                else if (f is frmOpmlImport) User.Click(f, "btnCancel");
+            });
+            Assert.Equal(new[] { "frmOpmlImport", "frmOpmlPath", "frmOpmlImport" }, seen);
+            Assert.Equal(DialogResult.Cancel, result);
+        }
+
+        [Fact]
         public void ExportWritesTheChannelsToAnOpmlFile()
         {
             Channels channels = Channels.getInstance(_Conf.CurrentUser);

@@ -341,15 +341,15 @@ namespace com.calbevia.instantanews.process.winform
 		private void btnBack_Click(object sender, System.EventArgs e)
 		{
 			// _Close must be true before Close(), or the Closing handler cancels the close.
-			DialogResult = DialogResult.Abort;
 			this._Close = true;
+			DialogResult = DialogResult.Abort;
 			this.Close();
 		}
 
 		private void btnCancel_Click(object sender, System.EventArgs e)
 		{
-			DialogResult = DialogResult.Cancel;
 			this._Close = true;
+			DialogResult = DialogResult.Cancel;
 			this.Close();
 		}
 

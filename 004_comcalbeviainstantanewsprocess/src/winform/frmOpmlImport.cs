@@ -294,8 +294,8 @@ namespace com.calbevia.instantanews.process.winform {
 		/// </summary>
 		private void btnBack_Click(object sender, EventArgs e)
         {
-			this.DialogResult = System.Windows.Forms.DialogResult.Retry;
 			this._Close = true;
+			this.DialogResult = System.Windows.Forms.DialogResult.Retry;
 			this.Close();
         }
     }

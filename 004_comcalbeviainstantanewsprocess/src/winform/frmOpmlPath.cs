@@ -356,15 +356,15 @@ namespace com.calbevia.instantanews.process.winform
         {
             // Retry tells the previous wizard step to show itself again, matching the way
             // testResult handles Retry from the next step.
-            this.DialogResult = DialogResult.Retry;
             _Close = true;
+            this.DialogResult = DialogResult.Retry;
             this.Close();
         }
 
         private void btnCancel_Click(object sender, System.EventArgs e)
         {
-            this.DialogResult = DialogResult.Cancel;
             _Close = true;
+            this.DialogResult = DialogResult.Cancel;
             this.Close();
         }
 
@@ -470,14 +470,14 @@ namespace com.calbevia.instantanews.process.winform
         {
             if(aDialogResult == DialogResult.OK)
             {
-                this.DialogResult = aDialogResult;
                 _Close = true;
+                this.DialogResult = aDialogResult;
                 this.Close();
             }
             else if(aDialogResult == DialogResult.Cancel)
             {
-                this.DialogResult = aDialogResult;
                 _Close = true;
+                this.DialogResult = aDialogResult;
                 this.Close();
             }
             else if(aDialogResult == DialogResult.Retry)
@@ -488,8 +488,8 @@ namespace com.calbevia.instantanews.process.winform
             }
             else
             {
-                this.DialogResult = aDialogResult;
                 _Close = true;
+                this.DialogResult = aDialogResult;
                 this.Close();
             }
         }

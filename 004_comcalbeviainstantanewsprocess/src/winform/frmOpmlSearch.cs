@@ -497,15 +497,15 @@ namespace com.calbevia.instantanews.process.winform
 		private void btnBack_Click(object sender, System.EventArgs e)
 		{
 			// Abort tells the caller to show the previous step again.
-			this.DialogResult = DialogResult.Abort;
 			_Close = true;
+			this.DialogResult = DialogResult.Abort;
 			this.Close();
 		}
 
 		private void btnCancel_Click(object sender, System.EventArgs e)
 		{
-			this.DialogResult = DialogResult.Cancel;
 			_Close = true;
+			this.DialogResult = DialogResult.Cancel;
 			this.Close();
 		}
 

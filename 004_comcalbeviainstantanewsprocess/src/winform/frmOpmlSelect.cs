@@ -329,8 +329,8 @@ namespace com.calbevia.instantanews.process.winform
 		/// </summary>
 		private void btnCancel_Click(object sender, System.EventArgs e)
 		{
-			DialogResult = DialogResult.Cancel;
 			_Close = true;
+			DialogResult = DialogResult.Cancel;
 			Close();
 		}
 
@@ -367,8 +367,8 @@ namespace com.calbevia.instantanews.process.winform
 		/// </summary>
 		private void btnBack_Click(object sender, System.EventArgs e)
 		{	
-			DialogResult = DialogResult.Retry;
 			_Close = true;
+			DialogResult = DialogResult.Retry;
 			Close();	
 		}
 
@@ -381,14 +381,14 @@ namespace com.calbevia.instantanews.process.winform
 		{
 			if (aDialogResult == DialogResult.OK)
 			{
-				DialogResult = aDialogResult;
 				_Close = true;
+				DialogResult = aDialogResult;
 				Close();
 			}
 			else if (aDialogResult == DialogResult.Cancel)
 			{
-				DialogResult = aDialogResult;
 				_Close = true;
+				DialogResult = aDialogResult;
 				Close();
 			}
 			else if (aDialogResult == DialogResult.Retry)
@@ -399,8 +399,8 @@ namespace com.calbevia.instantanews.process.winform
 			}
 			else
 			{
-				DialogResult = aDialogResult;
 				_Close = true;
+				DialogResult = aDialogResult;
 				Close();
 			}
 		}
