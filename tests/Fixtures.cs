@@ -84,18 +84,15 @@ namespace InstantaNews.Tests
         }
     }
 
-    /// <summary>Serves one feed on the loopback behind a Basic login.</summary>
-    public sealed class SecuredFeed : IDisposable
+    /// <summary>Serves requests on 127.0.0.1 until disposed; answer writes each response.</summary>
+    public class Loopback : IDisposable
     {
         private readonly HttpListener _Listener = new HttpListener();
-        public readonly string Url;
 
-        public SecuredFeed(string login, string password, string feed)
+        public Loopback(int port, AuthenticationSchemes schemes, Action<HttpListenerContext> answer)
         {
-            int port = new Random().Next(20000, 40000);
-            Url = "http://127.0.0.1:" + port + "/feed.xml";
             _Listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            _Listener.AuthenticationSchemes = AuthenticationSchemes.Basic;
+            _Listener.AuthenticationSchemes = schemes;
             _Listener.Start();
             new Thread(delegate()
             {
@@ -103,19 +100,41 @@ namespace InstantaNews.Tests
                 {
                     HttpListenerContext context;
                     try { context = _Listener.GetContext(); } catch { return; }
-                    HttpListenerBasicIdentity who = (HttpListenerBasicIdentity)context.User.Identity;
-                    bool allowed = who.Name == login && who.Password == password;
-                    byte[] body = Encoding.UTF8.GetBytes(allowed ? feed : "denied");
-                    context.Response.StatusCode = allowed ? 200 : 401;
-                    context.Response.OutputStream.Write(body, 0, body.Length);
+                    answer(context);
                     context.Response.Close();
                 }
             }) { IsBackground = true }.Start();
         }
 
+        protected static void Reply(HttpListenerContext context, int status, byte[] body)
+        {
+            context.Response.StatusCode = status;
+            context.Response.OutputStream.Write(body, 0, body.Length);
+        }
+
         public void Dispose()
         {
             _Listener.Close();
+        }
+    }
+
+    /// <summary>Serves one feed on the loopback behind a Basic login.</summary>
+    public sealed class SecuredFeed : Loopback
+    {
+        public readonly string Url;
+
+        public SecuredFeed(string login, string password, string feed) : this(new Random().Next(20000, 40000), login, password, feed)
+        {
+        }
+
+        private SecuredFeed(int port, string login, string password, string feed) : base(port, AuthenticationSchemes.Basic, delegate(HttpListenerContext context)
+        {
+            HttpListenerBasicIdentity who = (HttpListenerBasicIdentity)context.User.Identity;
+            bool allowed = who.Name == login && who.Password == password;
+            Reply(context, allowed ? 200 : 401, Encoding.UTF8.GetBytes(allowed ? feed : "denied"));
+        })
+        {
+            Url = "http://127.0.0.1:" + port + "/feed.xml";
         }
     }
 }

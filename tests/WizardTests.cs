@@ -187,10 +187,7 @@ namespace InstantaNews.Tests
                 if (next < steps.Length && steps[next].Key == name)
                 {
                     seen.Add(name);
-                    Action<Form> answer = steps[next++].Value;
-                    // Later, not in the timer's tick: a window the answer opens runs its own loop,
-                    // and Mono's timer does not tick again while its tick handler is still running.
-                    form.BeginInvoke((MethodInvoker)delegate { answer(form); });
+                    steps[next++].Value(form);
                 }
                 else
                 {
@@ -232,38 +229,15 @@ namespace InstantaNews.Tests
         #endregion
 
         /// <summary>Serves the stand-ins of the vendor's web (../stubs/web, from bin/) on 127.0.0.1:8731.</summary>
-        private sealed class StubWeb : IDisposable
+        private sealed class StubWeb : Loopback
         {
-            private readonly HttpListener _Listener = new HttpListener();
-
-            public StubWeb()
+            public StubWeb() : base(8731, AuthenticationSchemes.Anonymous, delegate(HttpListenerContext context)
             {
-                string root = Path.GetFullPath(Path.Combine("..", "stubs", "web"));
-                _Listener.Prefixes.Add("http://127.0.0.1:8731/");
-                _Listener.Start();
-                new Thread(delegate()
-                {
-                    while (_Listener.IsListening)
-                    {
-                        HttpListenerContext context;
-                        try { context = _Listener.GetContext(); } catch { return; }
-                        string file = Path.Combine(root, context.Request.Url.AbsolutePath.TrimStart('/'));
-                        if (File.Exists(file))
-                        {
-                            byte[] body = File.ReadAllBytes(file);
-                            context.Response.ContentType = "text/xml";
-                            context.Response.OutputStream.Write(body, 0, body.Length);
-                        }
-                        else
-                            context.Response.StatusCode = 404;
-                        context.Response.Close();
-                    }
-                }) { IsBackground = true }.Start();
-            }
-
-            public void Dispose()
+                string file = Path.Combine(Path.GetFullPath(Path.Combine("..", "stubs", "web")), context.Request.Url.AbsolutePath.TrimStart('/'));
+                context.Response.ContentType = "text/xml";
+                Reply(context, File.Exists(file) ? 200 : 404, File.Exists(file) ? File.ReadAllBytes(file) : new byte[0]);
+            })
             {
-                _Listener.Close();
             }
         }
     }
