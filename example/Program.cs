@@ -25,6 +25,9 @@ namespace ExampleHost
             Array custom = new object[0];
             connect.OnConnection(app, ext_ConnectMode.ext_cm_AfterStartup, null, ref custom);
 
+            // a user clicks once Outlook has loaded; under Mono a window built on the startup check's thread
+            // at the same instant as the main window can crash its font code
+            System.Threading.Thread.Sleep(3000);
             app.ActiveExplorer().CommandBars["Standard"].FindControl(Tag: "InstantaNews").Execute();
 
             connect.OnBeginShutdown(ref custom);
