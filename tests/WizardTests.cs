@@ -28,9 +28,9 @@ namespace InstantaNews.Tests
         {
             string opml = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".opml");
             File.WriteAllText(opml, "<?xml version=\"1.0\"?><opml version=\"1.1\"><head><title>t</title></head><body>"
-                + "<outline title=\"Alpha\" xmlUrl=\"http://example.org/a.xml\" decription=\"a\" category=\"\" type=\"rss\"/>"
-                + "<outline title=\"Beta\" xmlUrl=\"http://example.org/b.xml\" decription=\"b\" category=\"\" type=\"rss\"/>"
-                + "<outline title=\"Gamma\" xmlUrl=\"http://example.org/c.xml\" decription=\"c\" category=\"\" type=\"rss\"/>"
+                + "<outline title=\"Alpha\" xmlUrl=\"http://example.org/a.xml\" description=\"a\" category=\"\" type=\"rss\"/>"
+                + "<outline title=\"Beta\" xmlUrl=\"http://example.org/b.xml\" description=\"b\" category=\"\" type=\"rss\"/>"
+                + "<outline title=\"Gamma\" xmlUrl=\"http://example.org/c.xml\" description=\"c\" category=\"\" type=\"rss\"/>"
                 + "</body></opml>");
             List<string> result = new List<string>();
 

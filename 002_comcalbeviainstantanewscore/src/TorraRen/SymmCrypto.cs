@@ -6,7 +6,7 @@ namespace TorraRen
 {
 	/// <summary>
 	/// SymmCrypto 对称加密封装：加密和解密都使用同一个密匙（Key），
-	///           初始化向量（IV）直接取自 Key。
+	///           初始化向量（IV）取自 Key。
 	/// </summary>
 	public class SymmCrypto
 	{
@@ -46,17 +46,25 @@ namespace TorraRen
 			{	//Key长度
 				int lessSize = 0, moreSize = mobjCryptoService.LegalKeySizes[0].MinSize;
 				// key sizes are in bits
-				while (Key.Length*8 > moreSize)
+				while (Key.Length*8 > moreSize && moreSize < mobjCryptoService.LegalKeySizes[0].MaxSize)
 				{
 					lessSize = moreSize;
 					moreSize += mobjCryptoService.LegalKeySizes[0].SkipSize;
 				}
-				sTemp = Key.PadRight(moreSize/8, ' ');
+				sTemp = Key.PadRight(moreSize/8, ' ').Substring(0, moreSize/8);
 			}
 			else
 				sTemp = Key;
 				//Convert the secret key to byte array
 			return ASCIIEncoding.ASCII.GetBytes(sTemp);
+		}
+		///	IV 取自 Key，按算法的块大小截取，长度不够的补空格。
+		private byte[] GetLegalIV(byte[] btKey)
+		{
+			byte[] btIV = new byte[mobjCryptoService.BlockSize/8];
+			for (int i = 0; i < btIV.Length; i++)
+				btIV[i] = i < btKey.Length ? btKey[i] : (byte)' ';
+			return btIV;
 		}
 		#endregion
 		
@@ -66,13 +74,13 @@ namespace TorraRen
 		public string Encrypting(string Source,string Key)
 		{
 			//明文投射成流对象
-			byte[] bytIn			= ASCIIEncoding.ASCII.GetBytes(Source);
+			byte[] bytIn			= Encoding.UTF8.GetBytes(Source);
 			System.IO.MemoryStream ms = new System.IO.MemoryStream();
 			//Key和IV均为ByteArray
 			byte[] btKey			= GetLegalKey(Key);
 			//Set the secret key for the algorithm
 			mobjCryptoService.Key	= btKey;
-			mobjCryptoService.IV	= btKey;
+			mobjCryptoService.IV	= GetLegalIV(btKey);
 			
 			//Create the encryptor
 			System.Security.Cryptography.ICryptoTransform ic  = mobjCryptoService.CreateEncryptor();
@@ -103,7 +111,7 @@ namespace TorraRen
 				byte[] btKey			= GetLegalKey(Key);
 				//Set the secret key for the algorithm
 				mobjCryptoService.Key	= btKey;
-				mobjCryptoService.IV	= btKey;
+				mobjCryptoService.IV	= GetLegalIV(btKey);
 
 				//Create the decryptor
 				System.Security.Cryptography.ICryptoTransform ic  = mobjCryptoService.CreateDecryptor();

@@ -46,7 +46,7 @@ namespace com.calbevia.instantanews.core.data
 
         public void createChannelKey(string aChannelName)
         {
-            _InstantaNewsChannelsKey.CreateSubKey(aChannelName);
+            _InstantaNewsChannelsKey.CreateSubKey(aChannelName).Close();
         }
 
         public bool deleteChannelKey(string aChannelName)

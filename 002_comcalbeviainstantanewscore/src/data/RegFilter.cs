@@ -116,7 +116,7 @@ namespace com.calbevia.instantanews.core.data
             _MyChannelsKey = _MyKey.OpenSubKey(RegConstants.MyChannelsKeyName, true);
             if (_MyChannelsKey == null)
             {
-                _MyKey.CreateSubKey(RegConstants.MyChannelsKeyName);
+                _MyKey.CreateSubKey(RegConstants.MyChannelsKeyName).Close();
                 _MyChannelsKey = _MyKey.OpenSubKey(RegConstants.MyChannelsKeyName, true);
             }
         }

@@ -14,7 +14,7 @@ namespace com.calbevia.instantanews.core.data
 
         public void createFilterKey(string aFilterlName)
         {
-            _InstantaNewsFiltersKey.CreateSubKey(aFilterlName);
+            _InstantaNewsFiltersKey.CreateSubKey(aFilterlName).Close();
         }
 
         public bool deleteFilterKey(string aFilterlName)

@@ -11,7 +11,8 @@ namespace com.calbevia.instantanews.core.data
             try
             {
                 RegistryKey Software = Registry.CurrentUser.OpenSubKey("SOFTWARE", true);
-                RegistryKey InternetExplorer = Software.OpenSubKey("Microsoft", true).OpenSubKey("Internet Explorer", true);
+                RegistryKey MicrosoftKey = Software.OpenSubKey("Microsoft", true);
+                RegistryKey InternetExplorer = MicrosoftKey.OpenSubKey("Internet Explorer", true);
                 RegistryKey MenuExt = InternetExplorer.OpenSubKey("MenuExt", true);
                 if (MenuExt == null)
                     MenuExt = InternetExplorer.CreateSubKey("MenuExt");
@@ -25,6 +26,7 @@ namespace com.calbevia.instantanews.core.data
                 MyKey.SetValue("Contexts", mykeys);
                 MyKey.SetValue("", aPath + "\\InstantaNewsLink.vbs");
 
+                MyKey.Close();
                 MyKey = null;
                 MyKey = MenuExt.OpenSubKey(oKeyName + " ", true);
                 if (MyKey == null)
@@ -32,6 +34,11 @@ namespace com.calbevia.instantanews.core.data
 
                 MyKey.SetValue("Contexts", 2);
                 MyKey.SetValue("", aPath + "\\InstantaNewsImageLink.vbs");
+                MyKey.Close();
+                MenuExt.Close();
+                InternetExplorer.Close();
+                MicrosoftKey.Close();
+                Software.Close();
             }
             catch(Exception ex)
             { }
@@ -42,9 +49,15 @@ namespace com.calbevia.instantanews.core.data
             try
             {
                 RegistryKey Software = Registry.CurrentUser.OpenSubKey("SOFTWARE", true);
-                RegistryKey MenuExt = Software.OpenSubKey("Microsoft", true).OpenSubKey("Internet Explorer", true).OpenSubKey("MenuExt", true);
+                RegistryKey MicrosoftKey = Software.OpenSubKey("Microsoft", true);
+                RegistryKey InternetExplorer = MicrosoftKey.OpenSubKey("Internet Explorer", true);
+                RegistryKey MenuExt = InternetExplorer.OpenSubKey("MenuExt", true);
                 MenuExt.DeleteSubKeyTree(oKeyName);
                 MenuExt.DeleteSubKeyTree(oKeyName + " ");
+                MenuExt.Close();
+                InternetExplorer.Close();
+                MicrosoftKey.Close();
+                Software.Close();
             }
             catch (Exception ex)
             { }

@@ -68,7 +68,7 @@ namespace com.calbevia.instantanews.core.data
             CalbeviaKey = Software.OpenSubKey(RegConstants.CalbeviaKeyName, true);
             if (CalbeviaKey == null)
             {
-                Software.CreateSubKey(RegConstants.CalbeviaKeyName);
+                Software.CreateSubKey(RegConstants.CalbeviaKeyName).Close();
                 CalbeviaKey = Software.OpenSubKey(RegConstants.CalbeviaKeyName, true);
             }
 
@@ -76,10 +76,14 @@ namespace com.calbevia.instantanews.core.data
             MyInstantaNewsKey = CalbeviaKey.OpenSubKey(RegConstants.InstantaNewsKeyName, true);
             if (MyInstantaNewsKey == null)
             {
-                CalbeviaKey.CreateSubKey(RegConstants.InstantaNewsKeyName);
+                CalbeviaKey.CreateSubKey(RegConstants.InstantaNewsKeyName).Close();
                 MyInstantaNewsKey = CalbeviaKey.OpenSubKey(RegConstants.InstantaNewsKeyName, true);
             }
-            return MyInstantaNewsKey.GetValueNames();
+            string[] aUsers = MyInstantaNewsKey.GetValueNames();
+            MyInstantaNewsKey.Close();
+            CalbeviaKey.Close();
+            Software.Close();
+            return aUsers;
         }
 
         private void testKeys()

@@ -83,7 +83,7 @@ namespace com.calbevia.instantanews.core.model
 			set
 			{
 				if(aIndex < 0 || aIndex > _Channels.Count - 1) return ;
-				_Channels.Insert(aIndex,value);
+				_Channels[aIndex] = value;
 			}
 		}
 		public Channel this[string aName]
@@ -135,7 +135,7 @@ namespace com.calbevia.instantanews.core.model
 			if(_RegChannels.deleteChannelKey(aChannel.Name))
 			{
 				// Removendo-me dos Filters.
-				for(int i = 0; i < aChannel.MyFilters.Count ; i++)
+				for(int i = aChannel.MyFilters.Count - 1; i >= 0 ; i--)
 				{
 					aChannel.MyFilters[i].RemoveChannelAssociate(aChannel);
 				}
@@ -150,7 +150,7 @@ namespace com.calbevia.instantanews.core.model
 			if(_RegChannels.deleteChannelKey(aChannel.Name))
 			{
 				// Removendo-me dos Filters.
-				for(int i = 0 ; i < this[aIndex].MyFilters.Count ; i++)
+				for(int i = this[aIndex].MyFilters.Count - 1 ; i >= 0 ; i--)
 				{
 					aChannel.MyFilters[i].RemoveChannelAssociate(aChannel);
 				}
@@ -166,7 +166,7 @@ namespace com.calbevia.instantanews.core.model
 				Channel aChannel = this[aName];
 				// Removendo-me dos Filters.
 				
-				for(int i = 0 ; i < aChannel.MyFilters.Count ; i++)
+				for(int i = aChannel.MyFilters.Count - 1 ; i >= 0 ; i--)
 				{
 					aChannel.MyFilters[i].RemoveChannelAssociate(aChannel);
 				}
@@ -241,7 +241,7 @@ namespace com.calbevia.instantanews.core.model
 					else
 					{
 						Filter aFilter;
-						for(int i = 0 ; i < aChannelOld.MyFilters.Count ; i++)
+						for(int i = aChannelOld.MyFilters.Count - 1 ; i >= 0 ; i--)
 						{
 							aFilter = aChannelOld.MyFilters[i] as Filter;
 							aFilter.AddChannelAsociate(this[index]);
@@ -252,6 +252,11 @@ namespace com.calbevia.instantanews.core.model
 						this[index].FolderID		= aFolderID;
 						this[index].FolderPath		= aFolderPath;
 						this[index].IsOnlyForFilter	= aIsOnlyForFilter;
+						this[index].Security		= security;
+						this[index].SecLogin		= login;
+						this[index].SecPassword		= password;
+						this[index].SecDomain		= domain;
+						this[index].SecCredential	= credential;
 						if(aCleanHashTable) this[index].HashTable	= null;
 						else this[index].HashTable = aChannelOld.HashTable;
 						Channel temp=this[index];
@@ -266,7 +271,7 @@ namespace com.calbevia.instantanews.core.model
 		public void RemoveChannelWinForm(Channel aChannel)
 		{
 			// Removendo-me dos Filters.
-			for(int i = 0; i < aChannel.MyFilters.Count ; i++)
+			for(int i = aChannel.MyFilters.Count - 1; i >= 0 ; i--)
 			{
 				aChannel.MyFilters[i].RemoveChannelAssociate(aChannel);
 			}

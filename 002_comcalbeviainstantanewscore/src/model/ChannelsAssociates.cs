@@ -25,7 +25,8 @@ namespace com.calbevia.instantanews.core.model
 			}
 			set
 			{
-				_ChannelsAssociates.Insert(aIndex,value);
+				if(aIndex < 0 || aIndex > _ChannelsAssociates.Count - 1) return ;
+				_ChannelsAssociates[aIndex] = value;
 			}
 		}
 		public Channel this[string aName]

@@ -115,7 +115,7 @@ namespace com.calbevia.instantanews.core.model
 			set
 			{
 				if(aIndex < 0 || aIndex > _Filters.Count - 1) return ;
-				_Filters.Insert(aIndex,value);
+				_Filters[aIndex] = value;
 			}
 		}
 		public Filter this[string aName]
@@ -227,7 +227,7 @@ namespace com.calbevia.instantanews.core.model
 						aFilter.FolderID		= aFolderID;
 						aFilter.FolderPath		= aFolderPath;
 						aFilter.IsBasicExpresion= aIsBasicExpresion;
-						for(int i = 0 ; i < aFilterOld.CountChannelsAssociate() ; i++)
+						for(int i = aFilterOld.CountChannelsAssociate() - 1 ; i >= 0 ; i--)
 						{
 							aFilterOld.RemoveChannelAssociate(aFilterOld.GetChannelAssociateAt(i));
 						}

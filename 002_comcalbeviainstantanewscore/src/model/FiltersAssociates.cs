@@ -25,7 +25,8 @@ namespace com.calbevia.instantanews.core.model
 			}
 			set
 			{
-				_FiltersAssociates.Insert(aIndex,value);
+				if(aIndex < 0 || aIndex > _FiltersAssociates.Count - 1) return ;
+				_FiltersAssociates[aIndex] = value;
 			}
 		}
 		public Filter this[string aName]

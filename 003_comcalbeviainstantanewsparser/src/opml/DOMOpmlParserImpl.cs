@@ -161,7 +161,7 @@ namespace com.calbevia.instantanews.parser.opml
 			if(attrib!=null)
 				htmlUrl = attrib.InnerText;
 			
-			attrib = attributes["decription"];
+			attrib = attributes["description"];
 			if(attrib!=null)
 				description = attrib.InnerText;
 			

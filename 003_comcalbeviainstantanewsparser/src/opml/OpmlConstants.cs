@@ -14,8 +14,8 @@ namespace com.calbevia.instantanews.parser.opml
 		<ownerEmail>...</ownerEmail>
 	</head>
 	<body>
-		<outline title="..." htmlUrl="..." xmlUrl="..." decription="..." version="1.0"/>
-		<outline title="..." htmlUrl="..." xmlUrl="..." decription="..." language="pt-br" type="aggregator"/>
+		<outline title="..." htmlUrl="..." xmlUrl="..." description="..." version="1.0"/>
+		<outline title="..." htmlUrl="..." xmlUrl="..." description="..." language="pt-br" type="aggregator"/>
 	</body>
 </opml>
 	 
@@ -36,7 +36,7 @@ namespace com.calbevia.instantanews.parser.opml
 		public const string OPML_TAG_BODY_OUTLINE_CHANNELNAME = "title";
 		public const string OPML_TAG_BODY_OUTLINE_CHANNELXMLURL = "xmlUrl";
 		public const string OPML_TAG_BODY_OUTLINE_CHANNELHTMLURL = "htmlUrl";
-		public const string OPML_TAG_BODY_OUTLINE_CHANNELDESCRIPTION = "decription";
+		public const string OPML_TAG_BODY_OUTLINE_CHANNELDESCRIPTION = "description";
 		public const string OPML_TAG_BODY_OUTLINE_CHANNELCATEGORY = "category";
 		public const string OPML_TAG_BODY_OUTLINE_CHANNELVERSION = "version";
 		public const string OPML_TAG_BODY_OUTLINE_CHANNELTYPE = "type";

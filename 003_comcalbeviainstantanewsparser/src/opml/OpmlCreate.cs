@@ -41,7 +41,7 @@ namespace com.calbevia.instantanews.parser.opml
 				xmlWriter.WriteAttributeString("title",opml.outlineAt(i).title);
 				xmlWriter.WriteAttributeString("xmlUrl",opml.outlineAt(i).xmlUrl);
 				xmlWriter.WriteAttributeString("htmlUrl",opml.outlineAt(i).htmlUrl);
-				xmlWriter.WriteAttributeString("decription",opml.outlineAt(i).description);                     
+				xmlWriter.WriteAttributeString("description",opml.outlineAt(i).description);                     
 				xmlWriter.WriteAttributeString("category",opml.outlineAt(i).category);	
 				xmlWriter.WriteAttributeString("language",opml.outlineAt(i).language);	
 				xmlWriter.WriteAttributeString("type",opml.outlineAt(i).type);	

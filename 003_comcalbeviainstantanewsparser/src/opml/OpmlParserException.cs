@@ -14,7 +14,7 @@ namespace com.calbevia.instantanews.parser.opml
 			get{return _message;}
 		}
 		
-		public OpmlParserException(string setMessage)
+		public OpmlParserException(string setMessage) : base(setMessage)
 		{
 			this._message = setMessage;
 		}

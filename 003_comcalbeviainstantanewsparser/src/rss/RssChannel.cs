@@ -65,7 +65,9 @@ namespace com.calbevia.instantanews.parser.rss
 		}
 
 		public RssChannel()
-		{}
+		{
+			myItems = new ArrayList();
+		}
 
 		/// <summary>
 		/// Retorna o número de itens atualmente contido no Canal.

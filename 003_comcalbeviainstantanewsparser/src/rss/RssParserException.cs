@@ -7,7 +7,7 @@ namespace com.calbevia.instantanews.parser.rss
 	{
 		private string myMessage;
 
-		public RssParserException(string message)
+		public RssParserException(string message) : base(message)
 		{
 			this.myMessage = message;
 		}

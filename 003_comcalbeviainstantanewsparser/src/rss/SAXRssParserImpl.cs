@@ -63,6 +63,7 @@ namespace com.calbevia.instantanews.parser.rss
 			RssChannel rss = new RssChannel("","","");
 			RssItem item = new RssItem();
 			bool pertItem=false;
+			bool pertImage=false;
 
 			try
 			{
@@ -114,8 +115,10 @@ namespace com.calbevia.instantanews.parser.rss
 							};
 						}
 					}
+					else if(textReader.Name == "image")
+						pertImage = textReader.NodeType == XmlNodeType.Element && !textReader.IsEmptyElement;
 							
-					else if(textReader.NodeType == XmlNodeType.Element)
+					else if(textReader.NodeType == XmlNodeType.Element && !pertImage)
 					{
 						switch(textReader.Name)
 						{
@@ -139,6 +142,11 @@ namespace com.calbevia.instantanews.parser.rss
 			catch(WebException e2)
 			{
 				throw e2;
+			}
+			finally
+			{
+				if(textReader != null)
+					textReader.Close();
 			}
 		}
 

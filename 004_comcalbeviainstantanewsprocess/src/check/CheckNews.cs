@@ -69,7 +69,6 @@ namespace com.calbevia.instantanews.process.check
         {
             _ThreadCheck = new Thread(new ThreadStart(ExecuteCheck));
             _ThreadCheck.Priority = ThreadPriority.Lowest;
-            _ThreadCheck.Start();
             
             String language = "";
             if (_Configuration.ApplicationLanguage == Languages.pt_BR)
@@ -81,6 +80,7 @@ namespace com.calbevia.instantanews.process.check
 
             CultureInfo oldCI = new CultureInfo(language);
             _ThreadCheck.CurrentUICulture = oldCI;
+            _ThreadCheck.Start();
         }
 
         private void cancelCheck(object sender, EventArgs e)
@@ -111,7 +111,6 @@ namespace com.calbevia.instantanews.process.check
             else if (aShowFormStatus && !aFormIsModal)
             {
                 _ThreadForm = new Thread(new ThreadStart(ExecuteForm));
-                _ThreadForm.Start();
 
                 String language = "";
                 if (_Configuration.ApplicationLanguage == Languages.pt_BR)
@@ -123,6 +122,7 @@ namespace com.calbevia.instantanews.process.check
 
                 CultureInfo oldCI = new CultureInfo(language);
                 _ThreadForm.CurrentUICulture = oldCI;
+                _ThreadForm.Start();
             }
             else
                 startCheck(null, null);

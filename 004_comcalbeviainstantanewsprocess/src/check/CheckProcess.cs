@@ -73,6 +73,8 @@ namespace com.calbevia.instantanews.process.check
                         //update error message
                         c.ErrorMessageIsActivated = true;
                     }
+                    else if (_CheckStatus != null)
+                        _CheckStatus.FinishChannel(index, 0);
                 }
                 catch (ThreadAbortException)
                 {
@@ -81,6 +83,8 @@ namespace com.calbevia.instantanews.process.check
                 catch (NullReferenceException npe)
                 {
                     Console.WriteLine("checkprocess" + npe);
+                    if (_CheckStatus != null)
+                        _CheckStatus.FinishChannel(index, -1);
                 }
                 catch
                 {

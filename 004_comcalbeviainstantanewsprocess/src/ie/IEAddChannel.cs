@@ -39,7 +39,9 @@ namespace com.calbevia.instantanews.process.ie
             {
                 
                 RegistryKey myHKCU = Registry.CurrentUser;
-                RegistryKey instanta = myHKCU.OpenSubKey("SOFTWARE", true).OpenSubKey("Calbevia", true).OpenSubKey("InstantaNews", true);
+                RegistryKey software = myHKCU.OpenSubKey("SOFTWARE", true);
+                RegistryKey calbevia = software.OpenSubKey("Calbevia", true);
+                RegistryKey instanta = calbevia.OpenSubKey("InstantaNews", true);
 
                 string profile = "";
 
@@ -54,7 +56,9 @@ namespace com.calbevia.instantanews.process.ie
                     for (int j = 0; j < instancesCount; j++)
                     {
                         UserProfile up = new UserProfile();
-                        up.name = instanta.OpenSubKey(instanta.GetSubKeyNames()[j], true).GetValue("InstantaNewsProfile").ToString();
+                        RegistryKey profileKey = instanta.OpenSubKey(instanta.GetSubKeyNames()[j], true);
+                        up.name = profileKey.GetValue("InstantaNewsProfile").ToString();
+                        profileKey.Close();
                         up.id = instanta.GetSubKeyNames()[j];
                         profiles.Add(up);
                     }
@@ -66,6 +70,9 @@ namespace com.calbevia.instantanews.process.ie
 
                     profile = frmIE.Profile;
                 }
+                instanta.Close();
+                calbevia.Close();
+                software.Close();
 
                 Configuration.Dispose();
                 Configuration currentConf = Configuration.getInstance(profile);
@@ -130,7 +137,10 @@ namespace com.calbevia.instantanews.process.ie
                     if (Channels.getInstance(profile).AddChannelWinForm(auxName, aUrl, "", auxName, false, false, "", "", "", "") == null)
                         i++;
                     else
+                    {
+                        name = auxName;
                         flag = true;
+                    }
                 }
 
                 // Aciona a flag de recarregamento para atualizar em todos os processos.
@@ -141,8 +151,9 @@ namespace com.calbevia.instantanews.process.ie
                 else
                     System.Windows.Forms.MessageBox.Show("The following channel has been retrieved:  " + name);
             }
-            catch
+            catch (Exception exc)
             {
+                MessageBox.Show(exc.Message);
             }
         }
     }

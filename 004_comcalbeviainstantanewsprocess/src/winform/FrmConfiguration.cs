@@ -616,6 +616,7 @@ namespace  com.calbevia.instantanews.process.winform
 			lblMulti.Text = _Configuration.ApplicationResourceManager.GetString("process_winform_FrmConfiguration_AutoVerifylblMulti");
 			cmbMulti.Items.Add(_Configuration.ApplicationResourceManager.GetString("process_winform_FrmConfiguration_AutoVerifycmbMulti1"));
 			cmbMulti.Items.Add(_Configuration.ApplicationResourceManager.GetString("process_winform_FrmConfiguration_AutoVerifycmbMulti2"));
+			cmbMulti.Items.Add(_Configuration.ApplicationResourceManager.GetString("process_winform_FrmConfiguration_AutoVerifycmbMulti3"));
 
 			lblLogin.Text = _Configuration.ApplicationResourceManager.GetString("process_winform_FrmConfiguration_ProxyLogin");
 			lblPassword.Text = _Configuration.ApplicationResourceManager.GetString("process_winform_FrmConfiguration_ProxyPassword");
@@ -640,7 +641,6 @@ namespace  com.calbevia.instantanews.process.winform
 
 		private void btnOk_Click(object sender, System.EventArgs e)
 		{
-			this.DialogResult = DialogResult.OK;
 			convertTimer();
 			
 			if (txtProfile.Text == "")
@@ -675,6 +675,7 @@ namespace  com.calbevia.instantanews.process.winform
 				_Configuration.ProxyCheck = ckbProxy.Checked;
 				_Configuration.ProxyPassword = txtPassword.Text;
 
+				this.DialogResult = DialogResult.OK;
 				this.Close();
 			}
 		}
@@ -797,6 +798,7 @@ namespace  com.calbevia.instantanews.process.winform
 			}
 			else
 			{
+				XmlTextReader doc = null;
 				try
 				{
 
@@ -813,7 +815,7 @@ namespace  com.calbevia.instantanews.process.winform
 
 					proxy.Credentials = credCache.GetCredential(new Uri(_Configuration.ApplicationResourceManager.GetString("DirCalbevia")), cmbAut.Text); 
 					GlobalProxySelection.Select = proxy;
-					XmlTextReader doc = new XmlTextReader(_Configuration.ApplicationResourceManager.GetString("DirCalbevia"));
+					doc = new XmlTextReader(_Configuration.ApplicationResourceManager.GetString("DirCalbevia"));
 					doc.DtdProcessing = DtdProcessing.Ignore;
 					while (doc.Read()){}
 				
@@ -823,6 +825,11 @@ namespace  com.calbevia.instantanews.process.winform
 				catch(Exception)
 				{
 					MessageBox.Show(_Configuration.ApplicationResourceManager.GetString("process_winform_FrmConfiguration_ProxyErrTest"));		
+				}
+				finally
+				{
+					if (doc != null)
+						doc.Close();
 				}
 			}
 		}

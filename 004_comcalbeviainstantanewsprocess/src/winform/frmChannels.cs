@@ -378,6 +378,7 @@ namespace com.calbevia.instantanews.process.winform {
 				dgChannels.Update();
 				dgChannels.Select(currentIndex);
 			}
+			aFrm.Dispose();
 			this.Cursor = Cursors.Default;
 		}
 
@@ -398,6 +399,7 @@ namespace com.calbevia.instantanews.process.winform {
 
 				dgChannels.Select(0);
 	        }
+			aFrm.Dispose();
 			// The gate is checked again after every add, remove and import, because each can cross
 			// the limit in either direction.
 			if (this._Configuration.InstantaNewsVersion == InstantaNewsVersions.Evaluation) {
@@ -483,6 +485,7 @@ namespace com.calbevia.instantanews.process.winform {
 
 			frmOpmlImport aFrm = new frmOpmlImport(this._Configuration);
 			aFrm.ShowDialog();
+			aFrm.Dispose();
 
 		 	// Assigning a new data source rebuilds the grid from the model and raises
 		 	// DataSourceChanged, which resets the button states and the selection.
@@ -506,6 +509,7 @@ namespace com.calbevia.instantanews.process.winform {
 
 			frmOpml aFrm = new frmOpml(this._Configuration, null, "", 1, OpmlTypes.ExportInstantaNews);
 			aFrm.ShowDialog();
+			aFrm.Dispose();
 
 			this.Cursor = Cursors.Default;
 		}

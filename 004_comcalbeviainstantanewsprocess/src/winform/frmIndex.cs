@@ -195,6 +195,7 @@ namespace com.calbevia.instantanews.process.winform {
 
 			frmChannels aFrm = new frmChannels(this._Configuration);
 			aFrm.ShowDialog();
+			aFrm.Dispose();
 
 			this.Cursor = Cursors.Default;
 		}
@@ -210,6 +211,7 @@ namespace com.calbevia.instantanews.process.winform {
 			// The language may have changed, and Load runs only once for this kept window.
 			if (aFrm.ShowDialog() == DialogResult.OK)
 				loadStrings();
+			aFrm.Dispose();
 		}
 
 		private void btnClose_Click(object sender, System.EventArgs e) {

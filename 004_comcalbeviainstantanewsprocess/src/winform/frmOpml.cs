@@ -269,6 +269,7 @@ namespace com.calbevia.instantanews.process.winform
 			// back.
 			this.Hide();
 			testResult(f.ShowDialog());
+			f.Dispose();
 		}
 
 		/// <summary>

@@ -267,12 +267,14 @@ namespace com.calbevia.instantanews.process.winform {
             if (rdbBasic.Checked) {
                 frmOpml f = new frmOpml(this._Configuration, this._OpmlFile, this._Uri, 1, OpmlTypes.PubliqueSection);
                 testResult(f.ShowDialog());
+                f.Dispose();
             }
             else {
                 // The search step starts with no OPML file and always with the PubliqueSearch
                 // type, whatever type this form was given.
                 frmOpmlSearch f = new frmOpmlSearch(this._Configuration, null, this._Uri, 1, OpmlTypes.PubliqueSearch);
                 testResult(f.ShowDialog());
+                f.Dispose();
             }
         }
 

@@ -371,6 +371,7 @@ namespace com.calbevia.instantanews.process.winform
 				// step returns Abort.
 				Hide();
 				testResult(lFrmOpmlPath.ShowDialog());
+				lFrmOpmlPath.Dispose();
 			}
 			// opml import
 			else if (this._OpmlType == OpmlTypes.ImportInstantaNews ||
@@ -385,6 +386,7 @@ namespace com.calbevia.instantanews.process.winform
 				frmOpmlOk lFrmOpmlOk = new frmOpmlOk(this._Configuration, this._OpmlFile, "", lFolderType, this._OpmlType);
 				Hide();
 				testResult(lFrmOpmlOk.ShowDialog());
+				lFrmOpmlOk.Dispose();
 			}
 		}
 

@@ -213,12 +213,14 @@ namespace com.calbevia.instantanews.process.winform {
 					frmOpmlPath frmOpmlPath = new frmOpmlPath(this._Configuration, null, "", 1, type);
 					this.Hide();
 					this.testResult(frmOpmlPath.ShowDialog());
+					frmOpmlPath.Dispose();
 					break;
 				// Unlike the other branches, this form stays visible until the select dialog
 				// returns, and only then hides.
 				case OpmlTypes.Publique:
 					frmOpmlSelect frmOpmlSelect = new frmOpmlSelect(this._Configuration, null, "", 1, type);
 					DialogResult result = frmOpmlSelect.ShowDialog();
+					frmOpmlSelect.Dispose();
 					this.Hide();
 					this.testResult(result);
 					break;
@@ -238,12 +240,14 @@ namespace com.calbevia.instantanews.process.winform {
 					frmOpml frmOpmlCalbevia = new frmOpml(this._Configuration, file, "", 1, type);
 					this.Hide();
 					DialogResult resultCalbevia = frmOpmlCalbevia.ShowDialog();
+					frmOpmlCalbevia.Dispose();
 					this.testResult(resultCalbevia);
 					break;
 				case OpmlTypes.Other:
 					frmOpmlPath frmOpmlPath2 = new frmOpmlPath(this._Configuration, null, "", 1, type);
 					this.Hide();
 					DialogResult result2 = frmOpmlPath2.ShowDialog();
+					frmOpmlPath2.Dispose();
 					this.testResult(result2);
 					break;
 			}

@@ -299,7 +299,7 @@ namespace com.calbevia.instantanews.process.winform
 								aTempTitle = aTitle + " (" + vCount.ToString() + ")";
 								// When the category came from the title, it follows the renamed
 								// title so the channel and its category keep matching.
-								if ((aOpmlOutline.category.Length < 1))
+								if ((aOpmlOutline.category.Length < 1) || (aFolderType == 2))
 									aCategory = aTempTitle;
 							}
 							if (((vChannels.AddChannelWinForm(aTempTitle, aUrl, "", aCategory, false, false, "", "", "", "") == null))) {

@@ -50,7 +50,8 @@ namespace com.calbevia.instantanews.process.winform
             }
             else
             {
-                if ((aOpmlType == OpmlTypes.ImportInstantaNews)|| (aOpmlType == OpmlTypes.Other))
+                if ((aOpmlType == OpmlTypes.ImportInstantaNews)|| (aOpmlType == OpmlTypes.Other) ||
+                    (aOpmlType == OpmlTypes.CalbeviaChannels) || (aOpmlType == OpmlTypes.PubliqueSection))
                 {
                     _Configuration = aConfiguration;
                     _OpmlType = aOpmlType;
@@ -377,6 +378,7 @@ namespace com.calbevia.instantanews.process.winform
                 // next step returns Retry.
                 this.Hide();                        
                 testResult(f.ShowDialog());
+                f.Dispose();
             }
             else if((_OpmlType == OpmlTypes.ImportInstantaNews)||(_OpmlType == OpmlTypes.Other) ||
                     (_OpmlType == OpmlTypes.CalbeviaChannels))
@@ -400,6 +402,7 @@ namespace com.calbevia.instantanews.process.winform
                             frmOpml f = new frmOpml(_Configuration, oDocument, "", 1, _OpmlType);
                             this.Hide();                        
                             testResult(f.ShowDialog());
+                            f.Dispose();
                             return;
                         }
                     }

@@ -567,13 +567,14 @@ namespace com.calbevia.instantanews.process.winform
 		private void btnNext_Click(object sender, System.EventArgs e)
 		{
 
-			// The search text is appended as a path segment without encoding, so an empty text
-			// gives the base uri with a trailing "/".
-			string uri = _Uri + "/" + txtTextAdvanced.Text;
+			// The search text is appended as an escaped path segment, so an empty text gives the
+			// base uri with a trailing "/".
+			string uri = _Uri + "/" + Uri.EscapeDataString(txtTextAdvanced.Text);
 			// The next step always opens as a modal dialog, so testResult runs only after it has
 			// been dismissed.
 			frmOpmlOk frm = new frmOpmlOk(_Configuration, null, uri, 1, _OpmlType);
 			testResult(frm.ShowDialog());
+			frm.Dispose();
 		}
 
 		/// <summary>

@@ -274,6 +274,7 @@ namespace com.calbevia.instantanews.process.winform
 							frmOpmlChoose lfrmOpmlChoose = new frmOpmlChoose(_Configuration, lPublique, txtUrlSite.Text, 1, _OpmlType);
 							
 							testResult(lfrmOpmlChoose.ShowDialog());
+							lfrmOpmlChoose.Dispose();
 							return;
 						}
 					}
@@ -299,6 +300,7 @@ namespace com.calbevia.instantanews.process.winform
 							frmOpmlChoose lfrmOpmlChoose = new frmOpmlChoose(_Configuration, lPublique, _OpmlSites.outlineAt(lbSites.SelectedIndex).xmlUrl, 1, _OpmlType);
 							
 							testResult(lfrmOpmlChoose.ShowDialog());
+							lfrmOpmlChoose.Dispose();
 							return;
 						}
 					}
