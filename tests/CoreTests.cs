@@ -1,5 +1,8 @@
+using System;
 using System.Collections;
+using System.Threading.Tasks;
 using Xunit;
+using TorraRen;
 using com.calbevia.instantanews.core.model;
 
 namespace InstantaNews.Tests
@@ -24,6 +27,55 @@ namespace InstantaNews.Tests
             Configuration.Dispose();
 
             Assert.Equal("pr0xy", Configuration.getInstance("core2").DecryptingProxyPassword(""));
+        }
+
+        [Fact]
+        public void TheCipherTakesAnyKeyLengthAndAnyLettersAndReadsWhatItStoredBefore()
+        {
+            Assert.Equal("pr0xy", new SymmCrypto(SymmCrypto.SymmProvEnum.Rijndael).Decrypting("wwpU+r7h4VgmOK6hDdRUbQ==", ""));
+            foreach (SymmCrypto.SymmProvEnum provider in Enum.GetValues(typeof(SymmCrypto.SymmProvEnum)))
+                foreach (string key in new[] { "k3y", "a key longer than sixteen letters" })
+                {
+                    Task<string> roundTrip = Task.Run(() => new SymmCrypto(provider).Decrypting(new SymmCrypto(provider).Encrypting("senha ação", key), key));
+                    Assert.True(roundTrip.Wait(5000), provider + " hangs on the key " + key);
+                    Assert.Equal("senha ação", roundTrip.Result);
+                }
+        }
+
+        [Fact]
+        public void IndexersReplaceTheEntryAtTheirIndex()
+        {
+            Configuration.getInstance("core4");
+            Channels channels = Channels.getInstance("core4");
+            channels.AddChannelWinForm("a", "http://a", "", "a", false, false, "", "", "", "");
+            channels.AddChannelWinForm("b", "http://b", "", "b", false, false, "", "", "", "");
+            Filter news = Filters.getInstance("core4").AddFilterWinForm("news", "rss", "", "news", true, new ArrayList { "a" });
+
+            channels[0] = channels[1];
+            Assert.Equal(2, channels.Count);
+            Assert.Same(channels[1], channels[0]);
+            news._MyChannels[0] = channels[1];
+            Assert.Equal(1, news.CountChannelsAssociate());
+            Assert.Equal("b", news.GetChannelAssociateAt(0).Name);
+        }
+
+        [Fact]
+        public void ARenamedChannelKeepsItsLoginAndEveryFilter()
+        {
+            Configuration.getInstance("core5");
+            Channels channels = Channels.getInstance("core5");
+            Channel secured = channels.AddChannelWinForm("a", "http://a", "", "a", false, true, "ana", "s3cret", "", "Basic");
+            Filters filters = Filters.getInstance("core5");
+            filters.AddFilterWinForm("news", "rss", "", "news", true, new ArrayList { "a" });
+            filters.AddFilterWinForm("sport", "goal", "", "sport", true, new ArrayList { "a" });
+
+            Channel renamed = channels.ChangeChannelWinForm("b", "http://a", "", "b", false, false, secured, true, "ana", "s3cret", "", "Basic");
+            Assert.True(renamed.Security);
+            Assert.Equal("ana", renamed.SecLogin);
+            Assert.Equal("s3cret", renamed.SecPassword);
+            Assert.Equal(2, renamed.MyFilters.Count);
+            Assert.Same(renamed, filters["news"].GetChannelAssociateAt(0));
+            Assert.Same(renamed, filters["sport"].GetChannelAssociateAt(0));
         }
 
         [Fact]

@@ -24,6 +24,10 @@ namespace InstantaNews.Tests
             Assert.Equal("first", channel.itemAt(0).getTitle());
 
             Assert.Throws<RssParserException>(() => new DOMRssParserImpl().parse(Path.GetTempFileName()));
+
+            RssChannel built = new RssChannel();
+            built.addItem(new RssItem());
+            Assert.Equal(1, built.itemCount());
         }
 
         [Fact]
@@ -43,7 +47,7 @@ namespace InstantaNews.Tests
         public void OpmlWrittenIsReadBack()
         {
             OpmlFile file = new OpmlFile("Mine", "d1", "d2", "me", "me@example.org");
-            file.addOutline(new OpmlOutline("Feed", "", "http://example.org/rss", "", "", "News", "", ""));
+            file.addOutline(new OpmlOutline("Feed", "", "http://example.org/rss", "about", "", "News", "", ""));
             string path = Path.GetTempFileName();
             new OpmlCreate().newOpmlFile(file, path);
 
@@ -51,6 +55,8 @@ namespace InstantaNews.Tests
             Assert.Equal("Mine", read.title);
             Assert.Equal("http://example.org/rss", read.getOutline("Feed").xmlUrl);
             Assert.Equal("News", read.outlineAt(0).category);
+            Assert.Contains("description=\"about\"", File.ReadAllText(path));
+            Assert.Equal("about", read.outlineAt(0).description);
         }
 
         [Fact]

@@ -42,8 +42,12 @@ namespace InstantaNews.Tests
         public void SettingsKeepTheLanguageTheIntervalInQuartersOfAnHourAndTheProxyPassword()
         {
             Configuration conf = Configuration.getInstance(new Outlook.Application());
+            bool warned = false;
             User.Answer(() => new frmConfiguration(conf).ShowDialog(), delegate(Form form)
             {
+                // OK with no profile only warns, and the window stays open
+                if (!warned && form is frmConfiguration) { User.Click(form, "btnOk"); return; }
+                if (!warned) { warned = true; form.Close(); return; }
                 ((ComboBox)User.Get(form, "cmbMulti")).SelectedIndex = 1;
                 User.Get(form, "txtProfile").Text = "Ana";
                 ((NumericUpDown)User.Get(form, "nudTime")).Value = 40;

@@ -112,6 +112,7 @@ namespace InstantaNews.Tests
             Assert.Equal("http://127.0.0.1:8731/calbevia/technology.xml", channels["Technology News"].XmlUrl);
             Assert.Equal("http://127.0.0.1:8731/calbevia/science.xml", channels["Science News"].XmlUrl);
             Assert.Equal("http://127.0.0.1:8731/calbevia/sports.xml", channels["Sports News"].XmlUrl);
+            Assert.Equal("http://", User.Get(new frmOpmlPath(_Conf, null, "", 1, OpmlTypes.CalbeviaChannels), "txtUrl").Text);
         }
 
         [Fact]
