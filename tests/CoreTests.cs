@@ -43,23 +43,6 @@ namespace InstantaNews.Tests
         }
 
         [Fact]
-        public void IndexersReplaceTheEntryAtTheirIndex()
-        {
-            Configuration.getInstance("core4");
-            Channels channels = Channels.getInstance("core4");
-            channels.AddChannelWinForm("a", "http://a", "", "a", false, false, "", "", "", "");
-            channels.AddChannelWinForm("b", "http://b", "", "b", false, false, "", "", "", "");
-            Filter news = Filters.getInstance("core4").AddFilterWinForm("news", "rss", "", "news", true, new ArrayList { "a" });
-
-            channels[0] = channels[1];
-            Assert.Equal(2, channels.Count);
-            Assert.Same(channels[1], channels[0]);
-            news._MyChannels[0] = channels[1];
-            Assert.Equal(1, news.CountChannelsAssociate());
-            Assert.Equal("b", news.GetChannelAssociateAt(0).Name);
-        }
-
-        [Fact]
         public void ARenamedChannelKeepsItsLoginAndEveryFilter()
         {
             Configuration.getInstance("core5");
@@ -101,6 +84,16 @@ namespace InstantaNews.Tests
             filters.RemoveFilterlWinForm(renamed);
             Assert.Equal(0, filters.Count);
             Assert.Equal(0, Channels.getInstance("core3")["a"].MyFilters.Count);
+
+            // the indexers replace the entry at their index
+            Channels reloaded = Channels.getInstance("core3");
+            Filter sport = filters.AddFilterWinForm("sport", "goal", "", "sport", true, new ArrayList { "a" });
+            sport._MyChannels[0] = reloaded["b"];
+            Assert.Equal(1, sport.CountChannelsAssociate());
+            Assert.Same(reloaded["b"], sport.GetChannelAssociateAt(0));
+            reloaded[0] = reloaded[1];
+            Assert.Equal(2, reloaded.Count);
+            Assert.Same(reloaded[1], reloaded[0]);
         }
     }
 }

@@ -38,7 +38,7 @@ namespace TorraRen
 		
 		#region "private成员方法"
 		///	由于.NET加解密相应的Key和IV均为ByteArray，需要把字符串转成需要的Byte数组，
-		/// 长度不够的补空格。
+		/// 长度不够的补空格，超过最大长度的截断。
 		private byte[] GetLegalKey(string Key)
 		{
 			string sTemp;
