@@ -281,8 +281,11 @@ namespace com.calbevia.instantanews.process.winform
 					if (this.txtChannel.Text == "" || this.txtChannel.Text == null || this.txtChannel.Text.Length == 0) 
 					{
 						this.txtChannel.Text = aRssChannel.getTitle();
-						this._FolderNew = new FolderOutlook(null,"",aRssChannel.getTitle());
-						this.txtFolder.Text = aRssChannel.getTitle();
+						if (this.txtFolder.Text.Length == 0)
+						{
+							this._FolderNew = new FolderOutlook(null,"",aRssChannel.getTitle());
+							this.txtFolder.Text = aRssChannel.getTitle();
+						}
 					}					
 				} 
 				else
