@@ -6,7 +6,7 @@ using com.calbevia.instantanews.core.model;
 
 namespace com.calbevia.instantanews.parser.opml
 {
-	public class DOMOpmlParserImpl : OmplParser
+	public class DOMOpmlParserImpl : OpmlParser
 	{
 		
 		private Configuration _Configuration;

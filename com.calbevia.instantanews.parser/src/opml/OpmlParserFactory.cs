@@ -10,7 +10,7 @@ namespace com.calbevia.instantanews.parser.opml
 		/// <summary>
 		/// Retorna uma instância do parser DOM, via Factory.
 		/// </summary>
-		public static OmplParser getParser(Configuration aConfiguration)
+		public static OpmlParser getParser(Configuration aConfiguration)
 		{
 			return new DOMOpmlParserImpl(aConfiguration);
 		}

@@ -1,7 +1,7 @@
 using System.Xml;
 namespace com.calbevia.instantanews.parser.opml
 {
-	public interface OmplParser
+	public interface OpmlParser
 	{
 		OpmlFile parse(string url);
 		OpmlFile parse(XmlDocument document);
