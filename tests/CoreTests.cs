@@ -81,7 +81,7 @@ namespace InstantaNews.Tests
             Assert.Null(filters["news"]);
             Assert.Equal(1, renamed.CountChannelsAssociate());
 
-            filters.RemoveFilterlWinForm(renamed);
+            filters.RemoveFilterWinForm(renamed);
             Assert.Equal(0, filters.Count);
             Assert.Equal(0, Channels.getInstance("core3")["a"].MyFilters.Count);
 

@@ -21,7 +21,7 @@ namespace com.calbevia.instantanews.addin
 
         private const string buttonName = "InstantaNews";
         private const bool _DEBUG = false;
-        private Microsoft.Office.Core.CommandBarButton _ComandBarButton;
+        private Microsoft.Office.Core.CommandBarButton _CommandBarButton;
         public Microsoft.Office.Interop.Outlook.Explorer explorer;
         private Microsoft.Office.Interop.Outlook.Explorer _explorer;
         private Microsoft.Office.Interop.Outlook.ExplorerEvents_10_Event _exEvents;

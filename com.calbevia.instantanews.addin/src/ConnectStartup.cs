@@ -27,13 +27,13 @@ namespace com.calbevia.instantanews.addin
                 _exEvents.Close += new Microsoft.Office.Interop.Outlook.ExplorerEvents_10_CloseEventHandler(m_olExplorer_Close);
 
                 CommandBar toolBar = explorer.CommandBars["Standard"];
-                _ComandBarButton = (CommandBarButton)toolBar.FindControl(MsoControlType.msoControlButton, Type.Missing, buttonName, Type.Missing, Type.Missing);
-                if (_ComandBarButton == null)
-                    _ComandBarButton = (CommandBarButton)toolBar.Controls.Add(MsoControlType.msoControlButton, Type.Missing, Type.Missing, Type.Missing, true);
-                _ComandBarButton.Caption = buttonName;
-                _ComandBarButton.Tag = buttonName;
-                _ComandBarButton.Visible = true;
-                _ComandBarButton.Click += new _CommandBarButtonEvents_ClickEventHandler(MyButton_Click);
+                _CommandBarButton = (CommandBarButton)toolBar.FindControl(MsoControlType.msoControlButton, Type.Missing, buttonName, Type.Missing, Type.Missing);
+                if (_CommandBarButton == null)
+                    _CommandBarButton = (CommandBarButton)toolBar.Controls.Add(MsoControlType.msoControlButton, Type.Missing, Type.Missing, Type.Missing, true);
+                _CommandBarButton.Caption = buttonName;
+                _CommandBarButton.Tag = buttonName;
+                _CommandBarButton.Visible = true;
+                _CommandBarButton.Click += new _CommandBarButtonEvents_ClickEventHandler(MyButton_Click);
 
                 StartInstantaNews();
             }

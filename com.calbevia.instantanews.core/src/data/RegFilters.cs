@@ -12,16 +12,16 @@ namespace com.calbevia.instantanews.core.data
             _InstantaNewsFiltersKey = RegKeys.getInstance(currentuser).InstantaNewsFiltersKey;
         }
 
-        public void createFilterKey(string aFilterlName)
+        public void createFilterKey(string aFilterName)
         {
-            _InstantaNewsFiltersKey.CreateSubKey(aFilterlName).Close();
+            _InstantaNewsFiltersKey.CreateSubKey(aFilterName).Close();
         }
 
-        public bool deleteFilterKey(string aFilterlName)
+        public bool deleteFilterKey(string aFilterName)
         {
             try
             {
-                _InstantaNewsFiltersKey.DeleteSubKeyTree(aFilterlName);
+                _InstantaNewsFiltersKey.DeleteSubKeyTree(aFilterName);
                 return true;
             }
             catch (Exception ex)

@@ -244,7 +244,7 @@ namespace com.calbevia.instantanews.core.model
 						for(int i = aChannelOld.MyFilters.Count - 1 ; i >= 0 ; i--)
 						{
 							aFilter = aChannelOld.MyFilters[i] as Filter;
-							aFilter.AddChannelAsociate(this[index]);
+							aFilter.AddChannelAssociate(this[index]);
 							aFilter.RemoveChannelAssociate(aChannelOld);
 						}
 

@@ -110,7 +110,7 @@ namespace com.calbevia.instantanews.core.model
 				}
 			}
 		}
-		internal bool AddChannelAsociate(Channel aChannel)
+		internal bool AddChannelAssociate(Channel aChannel)
 		{
 			bool result = _RegFilter.addChannel(aChannel.Name);
 			if(result)

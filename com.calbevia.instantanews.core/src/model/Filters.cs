@@ -175,7 +175,7 @@ namespace com.calbevia.instantanews.core.model
 					{
 						aChannel = aChannels[aChannelsAssociatesNames[i].ToString()];
 						if(!this[index].ContainsThisChannelAssociate(aChannel))
-							this[index].AddChannelAsociate(aChannel);
+							this[index].AddChannelAssociate(aChannel);
 					}
 					return this[index];
 				}
@@ -199,7 +199,7 @@ namespace com.calbevia.instantanews.core.model
 				{
 					aChannel = aChannels[aChannelsAssociatesNames[i].ToString()];
 					if(!aFilterOld.ContainsThisChannelAssociate(aChannel))
-						aFilterOld.AddChannelAsociate(aChannel);
+						aFilterOld.AddChannelAssociate(aChannel);
 				}
 				for(int i = 0 ; i < aChannelsNotAssociatesNames.Count ; i++)
 				{
@@ -237,7 +237,7 @@ namespace com.calbevia.instantanews.core.model
 						{
 							aChannel = aChannels[aChannelsAssociatesNames[i].ToString()];
 							if(!aFilter.ContainsThisChannelAssociate(aChannel))
-								aFilter.AddChannelAsociate(aChannel);
+								aFilter.AddChannelAssociate(aChannel);
 						}
 						Remove(aFilterOld);
 						return aFilter;
@@ -247,7 +247,7 @@ namespace com.calbevia.instantanews.core.model
 					return null;
 			}
 		}
-		public void RemoveFilterlWinForm(Filter aFilter)
+		public void RemoveFilterWinForm(Filter aFilter)
 		{
 			for(int i = 0 ; i < aFilter.CountChannelsAssociate() ; i++)
 			{

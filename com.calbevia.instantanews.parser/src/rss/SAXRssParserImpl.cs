@@ -21,7 +21,7 @@ namespace com.calbevia.instantanews.parser.rss
 		private string _Url;
 		private bool _Security;
 		private string _Login;
-		private string _Passsowrd;
+		private string _Password;
 		private string _Domain;
 		private string _Credential;
 
@@ -52,11 +52,11 @@ namespace com.calbevia.instantanews.parser.rss
 			if(_Security)
 			{
 				credentialCache = new CredentialCache();
-				credentialCache.Add (new Uri (_Url), "Basic", new System.Net.NetworkCredential(_Login,_Passsowrd,_Domain));
-				credentialCache.Add (new Uri (_Url), "Digest", new System.Net.NetworkCredential(_Login,_Passsowrd,_Domain));
-				credentialCache.Add (new Uri (_Url), "NTLM", new System.Net.NetworkCredential(_Login,_Passsowrd,_Domain));
-				credentialCache.Add (new Uri (_Url), "Kerberos", new System.Net.NetworkCredential(_Login,_Passsowrd,_Domain));
-				credentialCache.Add (new Uri (_Url), "Negotiate", new System.Net.NetworkCredential(_Login,_Passsowrd,_Domain));
+				credentialCache.Add (new Uri (_Url), "Basic", new System.Net.NetworkCredential(_Login,_Password,_Domain));
+				credentialCache.Add (new Uri (_Url), "Digest", new System.Net.NetworkCredential(_Login,_Password,_Domain));
+				credentialCache.Add (new Uri (_Url), "NTLM", new System.Net.NetworkCredential(_Login,_Password,_Domain));
+				credentialCache.Add (new Uri (_Url), "Kerberos", new System.Net.NetworkCredential(_Login,_Password,_Domain));
+				credentialCache.Add (new Uri (_Url), "Negotiate", new System.Net.NetworkCredential(_Login,_Password,_Domain));
 			}
 
 			//Cria as instâncias do RssChannel e RssItem utilizadas
@@ -178,7 +178,7 @@ namespace com.calbevia.instantanews.parser.rss
 			if(security)
 			{
 				_Login = login;
-				_Passsowrd = password;
+				_Password = password;
 				_Domain = domain;
 				_Credential = credential;
 			}

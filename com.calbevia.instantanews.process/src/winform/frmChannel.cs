@@ -41,7 +41,7 @@ namespace com.calbevia.instantanews.process.winform
 		private System.Windows.Forms.Label lblSecPassword;
 		private System.Windows.Forms.Label lblSecCredential;
 		private System.Windows.Forms.ComboBox cmbSecCredential;
-		private System.Windows.Forms.CheckBox ckbSecutiry;
+		private System.Windows.Forms.CheckBox ckbSecurity;
 		private System.Windows.Forms.Label lbDeliverInfo;
 		private System.Windows.Forms.CheckBox ckbIsOnlyForFilter;
 		private System.Windows.Forms.TextBox txtFolder;
@@ -69,7 +69,7 @@ namespace com.calbevia.instantanews.process.winform
 		private System.Windows.Forms.TextBox txtConfirmPassword;
 		private System.Windows.Forms.ErrorProvider errPassword;
 		private System.Windows.Forms.GroupBox groupBox2;
-		private bool _Chanched = false;
+		private bool _Changed = false;
 		
 		/// <summary>
 		/// Opens the dialog on an existing channel looked up by name. The receive-history controls
@@ -91,7 +91,7 @@ namespace com.calbevia.instantanews.process.winform
 			lbReceiveInfoDescription.Enabled=true;
 			btnResetLastMsg.Enabled=true;
 			lbReceiveInfo.Enabled=true;
-			this.ckbSecutiry.Checked = _Channel.Security;
+			this.ckbSecurity.Checked = _Channel.Security;
 			this.txtSecLogin.Text = _Channel.SecLogin;
 			this.txtSecDomain.Text= _Channel.SecDomain;
 			this.txtSecPassword.Text= _Channel.SecPassword;			
@@ -183,7 +183,7 @@ namespace com.calbevia.instantanews.process.winform
 			tbAdvanced.Text = _Configuration.ApplicationResourceManager.GetString("process_winform_FrmChannel_Advanced");
 			tbBasic.Text = _Configuration.ApplicationResourceManager.GetString("process_winform_FrmChannel_Basic");
 			lblSecurity.Text = _Configuration.ApplicationResourceManager.GetString("process_winform_FrmChannel_Security");
-			ckbSecutiry.Text = _Configuration.ApplicationResourceManager.GetString("process_winform_FrmChannel_SecurityBool");
+			ckbSecurity.Text = _Configuration.ApplicationResourceManager.GetString("process_winform_FrmChannel_SecurityBool");
 			lblSecLogin.Text = _Configuration.ApplicationResourceManager.GetString("process_winform_FrmChannel_Login");
 			lblSecPassword.Text = _Configuration.ApplicationResourceManager.GetString("process_winform_FrmChannel_Password");
 			lblSecDomain.Text = _Configuration.ApplicationResourceManager.GetString("process_winform_FrmChannel_Domain");
@@ -261,7 +261,7 @@ namespace com.calbevia.instantanews.process.winform
 
 				try 
 				{
-					aRssChannel = RssParserFactory.getParser(_Configuration).parse(txtUrl.Text,this.ckbSecutiry.Checked,this.txtSecLogin.Text,this.txtSecPassword.Text,this.txtSecDomain.Text,this.cmbSecCredential.Text);
+					aRssChannel = RssParserFactory.getParser(_Configuration).parse(txtUrl.Text,this.ckbSecurity.Checked,this.txtSecLogin.Text,this.txtSecPassword.Text,this.txtSecDomain.Text,this.cmbSecCredential.Text);
 				}	catch (Exception e2)
 				{
 					// The 401 case is found by exact message text. Any other wording, including a
@@ -292,7 +292,7 @@ namespace com.calbevia.instantanews.process.winform
 					MessageBox.Show(_Configuration.ApplicationResourceManager.GetString("process_winform_FrmChannel_MsgValidChannelNoTitle"));
 				// This clears the change flag so that txtUrl_Leave does not run the test again for
 				// the same address.
-				_Chanched = false;
+				_Changed = false;
 				this.Cursor = Cursors.Default;
 			}
 		}
@@ -313,7 +313,7 @@ namespace com.calbevia.instantanews.process.winform
 			this.Cursor = Cursors.WaitCursor;
 
 			bool tErrorsOn = false;
-			if (this.ckbSecutiry.Checked) 
+			if (this.ckbSecurity.Checked) 
 			{
 				if (this.txtSecLogin.Text.Equals(""))	
 				{
@@ -367,7 +367,7 @@ namespace com.calbevia.instantanews.process.winform
 					// A filter-only channel always stores an empty folder, even if a folder was
 					// picked earlier.
 					if (_FolderNew==null || ckbIsOnlyForFilter.Checked) _FolderNew = new FolderOutlook(null,"","");
-					Channel tChannel = _Channels.AddChannelWinForm(txtChannel.Text, txtUrl.Text, _FolderNew.FolderID,_FolderNew.FolderPath, ckbIsOnlyForFilter.Checked,this.ckbSecutiry.Checked,this.txtSecLogin.Text,this.txtSecPassword.Text,this.txtSecDomain.Text,this.cmbSecCredential.Text);
+					Channel tChannel = _Channels.AddChannelWinForm(txtChannel.Text, txtUrl.Text, _FolderNew.FolderID,_FolderNew.FolderPath, ckbIsOnlyForFilter.Checked,this.ckbSecurity.Checked,this.txtSecLogin.Text,this.txtSecPassword.Text,this.txtSecDomain.Text,this.cmbSecCredential.Text);
 					// A null result is reported to the user as a channel that already exists.
 					if (tChannel==null) 
 					{
@@ -382,7 +382,7 @@ namespace com.calbevia.instantanews.process.winform
 					if (_FolderNew==null) _FolderNew = new FolderOutlook(null,"","");
 					// _CleanHashTable is passed here, which is how the history reset reaches the
 					// stored channel.
-					Channel tChannel = _Channels.ChangeChannelWinForm(txtChannel.Text, txtUrl.Text,_FolderNew.FolderID,_FolderNew.FolderPath,ckbIsOnlyForFilter.Checked,this._CleanHashTable,this._Channel,this.ckbSecutiry.Checked,this.txtSecLogin.Text,this.txtSecPassword.Text,this.txtSecDomain.Text,this.cmbSecCredential.Text);
+					Channel tChannel = _Channels.ChangeChannelWinForm(txtChannel.Text, txtUrl.Text,_FolderNew.FolderID,_FolderNew.FolderPath,ckbIsOnlyForFilter.Checked,this._CleanHashTable,this._Channel,this.ckbSecurity.Checked,this.txtSecLogin.Text,this.txtSecPassword.Text,this.txtSecDomain.Text,this.cmbSecCredential.Text);
 					if (tChannel==null) 
 					{
 						MessageBox.Show(_Configuration.ApplicationResourceManager.GetString("process_winform_FrmChannel_MsgExistChannel"));
@@ -430,7 +430,7 @@ namespace com.calbevia.instantanews.process.winform
 			this.tbAdvanced = new System.Windows.Forms.TabPage();
 			this.lblConfirmPassword = new System.Windows.Forms.Label();
 			this.txtConfirmPassword = new System.Windows.Forms.TextBox();
-			this.ckbSecutiry = new System.Windows.Forms.CheckBox();
+			this.ckbSecurity = new System.Windows.Forms.CheckBox();
 			this.cmbSecCredential = new System.Windows.Forms.ComboBox();
 			this.lblSecurity = new System.Windows.Forms.Label();
 			this.lblSecCredential = new System.Windows.Forms.Label();
@@ -706,7 +706,7 @@ namespace com.calbevia.instantanews.process.winform
 			// 
 			this.tbAdvanced.Controls.Add(this.lblConfirmPassword);
 			this.tbAdvanced.Controls.Add(this.txtConfirmPassword);
-			this.tbAdvanced.Controls.Add(this.ckbSecutiry);
+			this.tbAdvanced.Controls.Add(this.ckbSecurity);
 			this.tbAdvanced.Controls.Add(this.cmbSecCredential);
 			this.tbAdvanced.Controls.Add(this.lblSecurity);
 			this.tbAdvanced.Controls.Add(this.lblSecCredential);
@@ -740,14 +740,14 @@ namespace com.calbevia.instantanews.process.winform
 			this.txtConfirmPassword.TabIndex = 4;
 			this.txtConfirmPassword.Text = "";
 			// 
-			// ckbSecutiry
+			// ckbSecurity
 			// 
-			this.ckbSecutiry.Location = new System.Drawing.Point(8, 32);
-			this.ckbSecutiry.Name = "ckbSecutiry";
-			this.ckbSecutiry.Size = new System.Drawing.Size(248, 24);
-			this.ckbSecutiry.TabIndex = 1;
-			this.ckbSecutiry.Text = "Esse canal necessita de autenticação";
-			this.ckbSecutiry.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
+			this.ckbSecurity.Location = new System.Drawing.Point(8, 32);
+			this.ckbSecurity.Name = "ckbSecurity";
+			this.ckbSecurity.Size = new System.Drawing.Size(248, 24);
+			this.ckbSecurity.TabIndex = 1;
+			this.ckbSecurity.Text = "Esse canal necessita de autenticação";
+			this.ckbSecurity.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
 			// 
 			// cmbSecCredential
 			// 
@@ -879,7 +879,7 @@ namespace com.calbevia.instantanews.process.winform
 		/// </summary>
 		private void txtUrl_TextChanged(object sender, System.EventArgs e)
 		{
-			_Chanched  = true;		
+			_Changed  = true;		
 		}
 
 		/// <summary>
@@ -887,7 +887,7 @@ namespace com.calbevia.instantanews.process.winform
 		/// </summary>
 		private void txtUrl_Leave(object sender, System.EventArgs e)
 		{
-			if (this._Chanched) 
+			if (this._Changed) 
 				btnTestChannel_Click(null,null);
 		}
 
@@ -897,7 +897,7 @@ namespace com.calbevia.instantanews.process.winform
 		/// </summary>
 		private void frmChannel_Load(object sender, System.EventArgs e)
 		{
-			this._Chanched = false;
+			this._Changed = false;
 			this.txtUrl.Focus();
 		}
 
@@ -908,7 +908,7 @@ namespace com.calbevia.instantanews.process.winform
 		/// </summary>
 		private void checkBox1_CheckedChanged(object sender, System.EventArgs e)
 		{
-			if(ckbSecutiry.Checked) 
+			if(ckbSecurity.Checked) 
 			{
 				this.txtSecDomain.Enabled = true;
 				this.txtSecLogin.Enabled = true;
