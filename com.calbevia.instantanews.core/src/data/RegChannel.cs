@@ -40,15 +40,15 @@ namespace com.calbevia.instantanews.core.data
         {
             get
             {
-                object oChannelFolderPath = _MyKey.GetValue(RegConstants.ChannelSecLoginName);
-                if (oChannelFolderPath == null)
+                object oSecLogin = _MyKey.GetValue(RegConstants.ChannelSecLoginName);
+                if (oSecLogin == null)
                 {
                     _MyKey.SetValue(RegConstants.ChannelSecLoginName, "");
                     return "";
                 }
                 else
                 {
-                    return oChannelFolderPath.ToString();
+                    return oSecLogin.ToString();
                 }
             }
             set
@@ -61,15 +61,15 @@ namespace com.calbevia.instantanews.core.data
         {
             get
             {
-                object oChannelFolderPath = _MyKey.GetValue(RegConstants.ChannelSecDomainName);
-                if (oChannelFolderPath == null)
+                object oSecDomain = _MyKey.GetValue(RegConstants.ChannelSecDomainName);
+                if (oSecDomain == null)
                 {
                     _MyKey.SetValue(RegConstants.ChannelSecDomainName, "");
                     return "";
                 }
                 else
                 {
-                    return oChannelFolderPath.ToString();
+                    return oSecDomain.ToString();
                 }
             }
             set
@@ -82,15 +82,15 @@ namespace com.calbevia.instantanews.core.data
         {
             get
             {
-                object oChannelFolderPath = _MyKey.GetValue(RegConstants.ChannelSecPasswordName);
-                if (oChannelFolderPath == null)
+                object oSecPassword = _MyKey.GetValue(RegConstants.ChannelSecPasswordName);
+                if (oSecPassword == null)
                 {
                     _MyKey.SetValue(RegConstants.ChannelSecPasswordName, "");
                     return "";
                 }
                 else
                 {
-                    return oChannelFolderPath.ToString();
+                    return oSecPassword.ToString();
                 }
             }
             set
@@ -103,15 +103,15 @@ namespace com.calbevia.instantanews.core.data
         {
             get
             {
-                object oChannelFolderPath = _MyKey.GetValue(RegConstants.ChannelSecCredentialName);
-                if (oChannelFolderPath == null)
+                object oSecCredential = _MyKey.GetValue(RegConstants.ChannelSecCredentialName);
+                if (oSecCredential == null)
                 {
                     _MyKey.SetValue(RegConstants.ChannelSecCredentialName, "");
                     return "";
                 }
                 else
                 {
-                    return oChannelFolderPath.ToString();
+                    return oSecCredential.ToString();
                 }
             }
             set
@@ -124,8 +124,8 @@ namespace com.calbevia.instantanews.core.data
         {
             get
             {
-                object oChannelErrorMessageIsActivated = _MyKey.GetValue(RegConstants.ChannelSecurityName);
-                if (oChannelErrorMessageIsActivated == null)
+                object oChannelSecurity = _MyKey.GetValue(RegConstants.ChannelSecurityName);
+                if (oChannelSecurity == null)
                 {
                     int iChannelSecurity = 0;
                     _MyKey.SetValue(RegConstants.ChannelSecurityName, iChannelSecurity);
@@ -133,7 +133,7 @@ namespace com.calbevia.instantanews.core.data
                 }
                 else
                 {
-                    if (int.Parse(oChannelErrorMessageIsActivated.ToString()) == 1)
+                    if (int.Parse(oChannelSecurity.ToString()) == 1)
                         return true;
                     else
                         return false;
@@ -243,8 +243,8 @@ namespace com.calbevia.instantanews.core.data
                 object oChannelErrorMessageIsActivated = _MyKey.GetValue(RegConstants.ChannelErrorMessageIsActivatedName);
                 if (oChannelErrorMessageIsActivated == null)
                 {
-                    int iAutoCheckIsActivated = RegConstants.ChannelErrorMessageIsActivatedDefault ? 1 : 0;
-                    _MyKey.SetValue(RegConstants.ChannelErrorMessageIsActivatedName, iAutoCheckIsActivated);
+                    int iChannelErrorMessageIsActivated = RegConstants.ChannelErrorMessageIsActivatedDefault ? 1 : 0;
+                    _MyKey.SetValue(RegConstants.ChannelErrorMessageIsActivatedName, iChannelErrorMessageIsActivated);
                     return RegConstants.ChannelErrorMessageIsActivatedDefault;
                 }
                 else

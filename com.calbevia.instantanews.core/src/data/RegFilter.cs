@@ -21,15 +21,15 @@ namespace com.calbevia.instantanews.core.data
         {
             get
             {
-                object oChannelFolderPath = _MyKey.GetValue(RegConstants.FilterFolderPathName);
-                if (oChannelFolderPath == null)
+                object oFilterFolderPath = _MyKey.GetValue(RegConstants.FilterFolderPathName);
+                if (oFilterFolderPath == null)
                 {
                     _MyKey.SetValue(RegConstants.FilterFolderPathName, "");
                     return "";
                 }
                 else
                 {
-                    return oChannelFolderPath.ToString();
+                    return oFilterFolderPath.ToString();
                 }
             }
             set
@@ -42,15 +42,15 @@ namespace com.calbevia.instantanews.core.data
         {
             get
             {
-                object oChannelFolderID = _MyKey.GetValue(RegConstants.FilterFolderIDName);
-                if (oChannelFolderID == null)
+                object oFilterFolderID = _MyKey.GetValue(RegConstants.FilterFolderIDName);
+                if (oFilterFolderID == null)
                 {
                     _MyKey.SetValue(RegConstants.FilterFolderIDName, "");
                     return "";
                 }
                 else
                 {
-                    return oChannelFolderID.ToString();
+                    return oFilterFolderID.ToString();
                 }
             }
             set

@@ -63,16 +63,16 @@ namespace com.calbevia.instantanews.core.data
         {
             get
             {
-                object oAutoCheckIsActivated = _InstantaNewsKey.GetValue(RegConstants.InstantaNewsProxyName);
-                if (oAutoCheckIsActivated == null)
+                object oProxyCheck = _InstantaNewsKey.GetValue(RegConstants.InstantaNewsProxyName);
+                if (oProxyCheck == null)
                 {
-                    int iAutoCheckIsActivated = RegConstants.ProxyCheckDefault ? 1 : 0;
-                    _InstantaNewsKey.SetValue(RegConstants.InstantaNewsProxyName, iAutoCheckIsActivated);
+                    int iProxyCheck = RegConstants.ProxyCheckDefault ? 1 : 0;
+                    _InstantaNewsKey.SetValue(RegConstants.InstantaNewsProxyName, iProxyCheck);
                     return RegConstants.ProxyCheckDefault;
                 }
                 else
                 {
-                    if (int.Parse(oAutoCheckIsActivated.ToString()) == 1)
+                    if (int.Parse(oProxyCheck.ToString()) == 1)
                         return true;
                     else
                         return false;
