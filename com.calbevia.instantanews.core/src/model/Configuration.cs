@@ -222,28 +222,28 @@ namespace com.calbevia.instantanews.core.model
 					}
 				_ApplicationLanguage=value;
 				string languageString;
-				int value2=0;
+				int languageNumber=0;
 				switch(_ApplicationLanguage)
 				{
 					case Languages.en_US:
 						languageString		= "en-US";
-						value2				= 0;
+						languageNumber				= 0;
 						break;
 					case Languages.pt_BR:
 						languageString				= "pt-BR";
-						value2				= 1;
+						languageNumber				= 1;
 						break;
 					case Languages.de_DE:
 						languageString				= "de-DE";
-						value2				= 2;
+						languageNumber				= 2;
 						break;
 					default:
 						languageString				= "";
-						value2				= 0;
+						languageNumber				= 0;
 						break;
 				}
 				Thread.CurrentThread.CurrentUICulture = new CultureInfo(languageString);
-				_RegInstantaNews.ApplicationLanguage = value2;
+				_RegInstantaNews.ApplicationLanguage = languageNumber;
 					if(_InstantaNewsVersion == InstantaNewsVersions.Profissional)
 						aRegIE.testIEKey(ApplicationPath,ApplicationResourceManager.GetString("core_model_ie_key"));
 			}
@@ -385,17 +385,17 @@ namespace com.calbevia.instantanews.core.model
 			if(applicationObject != null) 
 			{
 				string versionOutlook = OutlookApplication.Version;
-				string versionOutlook2 = "";
+				string versionOutlookMajor = "";
 				for(int i = 0 ; i < versionOutlook.Length ; i++)
 				{
 					if(versionOutlook.Substring(i,1).CompareTo(".") == 0)
 					{
 						break;
 					}
-					versionOutlook2 += versionOutlook.Substring(i,1);
+					versionOutlookMajor += versionOutlook.Substring(i,1);
 				}
 
-				_OutlookApplicationVersion = (OutlookVersions) Int32.Parse(versionOutlook2);
+				_OutlookApplicationVersion = (OutlookVersions) Int32.Parse(versionOutlookMajor);
 			}
 			_ApplicationResourceManager = System.Resources.ResourceManager.CreateFileBasedResourceManager("MyStrings",_ApplicationPath,null);
 			ApplicationLanguage  = (Languages)_RegInstantaNews.ApplicationLanguage;

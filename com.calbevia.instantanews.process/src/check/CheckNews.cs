@@ -78,8 +78,8 @@ namespace com.calbevia.instantanews.process.check
             else if (_Configuration.ApplicationLanguage == Languages.de_DE)
                 language = "de-DE";
 
-            CultureInfo oldCI = new CultureInfo(language);
-            _ThreadCheck.CurrentUICulture = oldCI;
+            CultureInfo languageCI = new CultureInfo(language);
+            _ThreadCheck.CurrentUICulture = languageCI;
             _ThreadCheck.Start();
         }
 
@@ -120,8 +120,8 @@ namespace com.calbevia.instantanews.process.check
                 else if (_Configuration.ApplicationLanguage == Languages.de_DE)
                     language = "de-DE";
 
-                CultureInfo oldCI = new CultureInfo(language);
-                _ThreadForm.CurrentUICulture = oldCI;
+                CultureInfo languageCI = new CultureInfo(language);
+                _ThreadForm.CurrentUICulture = languageCI;
                 _ThreadForm.Start();
             }
             else

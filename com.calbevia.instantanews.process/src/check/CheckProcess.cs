@@ -54,7 +54,7 @@ namespace com.calbevia.instantanews.process.check
                         int selectedCase = 0;
                         int[] posted = Selector.sendItens(c.HashTable, cl, ref selectedCase);
                         
-                        sp.sendSend(c, rc, posted);
+                        sp.sendPosts(c, rc, posted);
                         
                         if (posted != null)
                         {   
@@ -93,7 +93,7 @@ namespace com.calbevia.instantanews.process.check
                     
                     //send error message
                     if (c.ErrorMessageIsActivated)
-                        sp.sendSend(c,null,null);
+                        sp.sendPosts(c,null,null);
                 }
             }
         }

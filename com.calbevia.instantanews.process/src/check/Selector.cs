@@ -168,11 +168,11 @@ namespace com.calbevia.instantanews.process.check
             hashR = new System.Security.Cryptography.SHA1CryptoServiceProvider();
 
             byte[] plaintext = System.Text.Encoding.UTF8.GetBytes(input);
-            byte[] encryptedPlainTxt = hashR.ComputeHash(plaintext);
+            byte[] hash = hashR.ComputeHash(plaintext);
 
             hashR.Clear();
 
-            return Convert.ToBase64String(encryptedPlainTxt);
+            return Convert.ToBase64String(hash);
         }
     }
 }

@@ -9,7 +9,7 @@ namespace com.calbevia.instantanews.process.check
 {
     public class SendPost
     {
-        private const String _Companie = "Calbevia";
+        private const String _Company = "Calbevia";
         private const String _InstantaNews = "InstantaNews";
         private Configuration _Configuration;
         private PostNew _PostNew;
@@ -22,7 +22,7 @@ namespace com.calbevia.instantanews.process.check
 
         private void sendPost(FolderOutlook aDeliveryFolder, string aChannelOrFilterName, string aTitle, string aDescription, string aLink, string aDate)
         {
-            string companie = _Companie;
+            string companie = _Company;
             string channel = "[" + _InstantaNews + "] " + aChannelOrFilterName;
             string subject = aChannelOrFilterName + " : " + aTitle;
             string body = "";
@@ -43,7 +43,7 @@ namespace com.calbevia.instantanews.process.check
             _PostNew.Post(aDeliveryFolder.Folder, companie, channel, subject, text, body);
         }
 
-        public void sendSend(Channel aChannel, RssChannel aRssChannel, int[] aItensToPost)
+        public void sendPosts(Channel aChannel, RssChannel aRssChannel, int[] aItensToPost)
         {
             if (aItensToPost == null) return;
             if (aItensToPost.Length == 0) return;

@@ -124,10 +124,10 @@ namespace com.calbevia.instantanews.process.ie
                             name = "This channel doesn't have a name.";
                 }
 
-                bool flag = false;
+                bool added = false;
                 int i = 0;
 
-                while (!flag) {
+                while (!added) {
                     String auxName;
                     if (i == 0) 
                         auxName = name;
@@ -139,7 +139,7 @@ namespace com.calbevia.instantanews.process.ie
                     else
                     {
                         name = auxName;
-                        flag = true;
+                        added = true;
                     }
                 }
 

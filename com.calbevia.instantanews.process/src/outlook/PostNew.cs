@@ -17,7 +17,7 @@ namespace com.calbevia.instantanews.process.outlook
             _OutlookVersion = aOutlookVersion;
         }
 
-        public void Post(Outlook.MAPIFolder aFolder, string aCompanie, string aChannel, string aSubject, string aText, string aBody)
+        public void Post(Outlook.MAPIFolder aFolder, string aCompany, string aChannel, string aSubject, string aText, string aBody)
         {
             Outlook.PostItem post = (Outlook.PostItem)aFolder.Items.Add(Outlook.OlItemType.olPostItem);
             post.Subject = aSubject;
@@ -26,7 +26,7 @@ namespace com.calbevia.instantanews.process.outlook
                 post.HTMLBody = aBody;
             else
                 post.Body = aText;
-            post.Companies = aCompanie;
+            post.Companies = aCompany;
             post.Categories = aChannel;
             post.Post();
         }

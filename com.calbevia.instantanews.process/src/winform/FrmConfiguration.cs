@@ -486,7 +486,7 @@ namespace  com.calbevia.instantanews.process.winform
 			this.Name = "frmConfiguration";
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-			this.Load += new System.EventHandler(this.frmAutoCheck_Load);
+			this.Load += new System.EventHandler(this.frmConfiguration_Load);
 			this.tabControl1.ResumeLayout(false);
 			this.tbLanguage.ResumeLayout(false);
 			this.tbVerify.ResumeLayout(false);
@@ -541,7 +541,7 @@ namespace  com.calbevia.instantanews.process.winform
 		private System.Windows.Forms.ComboBox cmbMulti;
 		#region Eventos
 
-		private void frmAutoCheck_Load(object sender, System.EventArgs e)
+		private void frmConfiguration_Load(object sender, System.EventArgs e)
 		{
 			loadStrings();
 			ckbCheck.Checked = _Configuration.AutoCheckIsActivated;
@@ -748,11 +748,11 @@ namespace  com.calbevia.instantanews.process.winform
 
 		private void btnVerify_Click(object sender, System.EventArgs e)
 		{
-			bool blnValida = false;
+			bool blnErrorsOn = false;
 
 			if (txtLogin.Text.Equals(""))
 			{
-				blnValida = true;
+				blnErrorsOn = true;
 				errLogin.SetError(txtLogin,_Configuration.ApplicationResourceManager.GetString("process_winform_FrmConfiguration_ProxyErrProxyLogin"));
 			}
 			else
@@ -760,7 +760,7 @@ namespace  com.calbevia.instantanews.process.winform
 			if (txtPassword.Text.Equals("") || txtConfirmPassword.Text.Equals("") || 
 				!txtPassword.Text.Equals(txtConfirmPassword.Text))
 			{
-				blnValida = true;
+				blnErrorsOn = true;
 				if(!txtPassword.Text.Equals(txtConfirmPassword.Text))
 				{
 					errProxy.SetError(txtPassword,_Configuration.ApplicationResourceManager.GetString("process_winform_FrmConfiguration_ErroPasswword"));
@@ -780,20 +780,20 @@ namespace  com.calbevia.instantanews.process.winform
 			}
 			if (txtServer.Text.Equals(""))
 			{
-				blnValida = true;
+				blnErrorsOn = true;
 				errServer.SetError(txtServer,_Configuration.ApplicationResourceManager.GetString("process_winform_FrmConfiguration_ProxyErrProxyValidation"));
 			}
 			else
 				errServer.SetError(txtServer,"");
 			if (txtPort.Text.Equals(""))
 			{
-				blnValida = true;
+				blnErrorsOn = true;
 				errPort.SetError(txtPort,_Configuration.ApplicationResourceManager.GetString("process_winform_FrmConfiguration_ProxyErrProxyPort"));
 			}
 			else
 				errPort.SetError(txtPort,"");			
 			
-			if (blnValida == true)
+			if (blnErrorsOn == true)
 			{
 			}
 			else
