@@ -249,21 +249,20 @@ namespace com.calbevia.instantanews.core.model
 
         internal Channel(string aChannelName, string currentuser)
         {
-            RegChannel tmpRegChannel = new RegChannel(aChannelName, currentuser);
-            _RegChannel = tmpRegChannel;
+            _RegChannel = new RegChannel(aChannelName, currentuser);
             _Name = aChannelName;
-            _FolderID = tmpRegChannel.ChannelFolderID;
-            _FolderPath = tmpRegChannel.ChannelFolderPath;
-            _XmlUrl = tmpRegChannel.ChannelXmlUrl;
-            _HtmlUrl = tmpRegChannel.ChannelHtmlUrl;
-            _Description = tmpRegChannel.ChannelDescription;
-            _ErrorMessageIsActivated = tmpRegChannel.ChannelErrorMessageIsActivated;
-            _SecLogin = tmpRegChannel.SecLogin;
-            _SecPassword = tmpRegChannel.SecPassword;
-            _Security = tmpRegChannel.Security;
-            _SecCredential = tmpRegChannel.SecCredential;
-            _SecDomain = tmpRegChannel.SecDomain;
-            _IsOnlyForFilter = tmpRegChannel.ChannelIsOnlyForFilter;
+            _FolderID = _RegChannel.ChannelFolderID;
+            _FolderPath = _RegChannel.ChannelFolderPath;
+            _XmlUrl = _RegChannel.ChannelXmlUrl;
+            _HtmlUrl = _RegChannel.ChannelHtmlUrl;
+            _Description = _RegChannel.ChannelDescription;
+            _ErrorMessageIsActivated = _RegChannel.ChannelErrorMessageIsActivated;
+            _SecLogin = _RegChannel.SecLogin;
+            _SecPassword = _RegChannel.SecPassword;
+            _Security = _RegChannel.Security;
+            _SecCredential = _RegChannel.SecCredential;
+            _SecDomain = _RegChannel.SecDomain;
+            _IsOnlyForFilter = _RegChannel.ChannelIsOnlyForFilter;
             _MyFilters = new FiltersAssociates();
         }
 

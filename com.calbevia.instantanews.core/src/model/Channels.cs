@@ -16,11 +16,9 @@ namespace com.calbevia.instantanews.core.model
 			_Channels = new ArrayList();
 			RegChannels aRegChannels = new RegChannels(currentuser);
 			string[] aChannelsNames = aRegChannels.getChannelsNames();
-			Channel tempChannel ;
 			foreach (string ChannelsName in aChannelsNames)
 			{
-				tempChannel = new Channel(ChannelsName,currentuser);
-				Add(tempChannel);
+				Add(new Channel(ChannelsName,currentuser));
 			}
 			_RegChannels = aRegChannels;
 		}
@@ -243,7 +241,7 @@ namespace com.calbevia.instantanews.core.model
 						Filter aFilter;
 						for(int i = aChannelOld.MyFilters.Count - 1 ; i >= 0 ; i--)
 						{
-							aFilter = aChannelOld.MyFilters[i] as Filter;
+							aFilter = aChannelOld.MyFilters[i];
 							aFilter.AddChannelAssociate(this[index]);
 							aFilter.RemoveChannelAssociate(aChannelOld);
 						}

@@ -186,7 +186,7 @@ namespace com.calbevia.instantanews.core.model
 			{
 				try
 				{
-					string str = _ApplicationResourceManager.GetString("process_machines_MachineFilterKeyWord_And");
+					_ApplicationResourceManager.GetString("process_machines_MachineFilterKeyWord_And");
 					return _ApplicationResourceManager;
 				}
 				catch
@@ -354,11 +354,9 @@ namespace com.calbevia.instantanews.core.model
 			if(applicationObject != null)
 			{
 				_OutlookApplication = (Outlook.Application) applicationObject;
-				_CurrentUser = ((Outlook._NameSpace)_OutlookApplication.GetNamespace("MAPI")).GetDefaultFolder(Outlook.OlDefaultFolders.olFolderDeletedItems).EntryID + ((Outlook._NameSpace)_OutlookApplication.GetNamespace("MAPI")).GetDefaultFolder(Outlook.OlDefaultFolders.olFolderDeletedItems).StoreID.Substring(0,20);
+				_CurrentUser = _OutlookApplication.GetNamespace("MAPI").GetDefaultFolder(Outlook.OlDefaultFolders.olFolderDeletedItems).EntryID + _OutlookApplication.GetNamespace("MAPI").GetDefaultFolder(Outlook.OlDefaultFolders.olFolderDeletedItems).StoreID.Substring(0,20);
 			}
-			string aCurrentUser = _CurrentUser;
-			RegInstantaNews aRegInstantaNews = new RegInstantaNews(aCurrentUser);
-			_RegInstantaNews  = aRegInstantaNews;
+			_RegInstantaNews  = new RegInstantaNews(_CurrentUser);
 
 			_AutoCheckTimeInterval = _RegInstantaNews.AutoCheckTimeInterval;
 			_AutoCheckIsActivated = _RegInstantaNews.AutoCheckIsActivated;
@@ -369,8 +367,7 @@ namespace com.calbevia.instantanews.core.model
 			_ProxyCheck		=	_RegInstantaNews.ProxyCheck;
 			_ProxyAut		=	_RegInstantaNews.InstantaNewsProxyAut;
 
-			Assembly aAssembly = System.Reflection.Assembly.GetAssembly(this.GetType());
-			string assembly = aAssembly.Location;
+			string assembly = Assembly.GetAssembly(this.GetType()).Location;
 			
 			_ApplicationPath = "";
 			for(int i = assembly.Length-1 ; i != 0 ; i--)
@@ -404,8 +401,8 @@ namespace com.calbevia.instantanews.core.model
 			_ProxyServer	=	_RegInstantaNews.InstantaNewsProxyServer;
 			_ProxyPort		=	_RegInstantaNews.InstantaNewsProxyPort;
 			_ProxyDomain	=	_RegInstantaNews.InstantaNewsProxyDomain;
-			Channels aChannels = Channels.getInstance(aCurrentUser);	
-			Filters aFilters = Filters.getInstance(aCurrentUser);		
+			Channels.getInstance(_CurrentUser);	
+			Filters.getInstance(_CurrentUser);		
 		}
 
 

@@ -16,8 +16,7 @@ namespace com.calbevia.instantanews.core.model
 
 		internal Filter(string aFilterName, string currentuser)
 		{
-			RegFilter aRegFilter  = new RegFilter(aFilterName, currentuser); 
-			_RegFilter = aRegFilter;
+			_RegFilter = new RegFilter(aFilterName, currentuser); 
 			_Name = _RegFilter.FilterName;
 			_FolderID = _RegFilter.FilterFolderID;
 			_FolderPath  = _RegFilter.FilterFolderPath;
@@ -142,7 +141,7 @@ namespace com.calbevia.instantanews.core.model
 		}
 		public Channel GetChannelAssociateAt(int aIndex)
 		{
-			return _MyChannels[aIndex] as Channel;
+			return _MyChannels[aIndex];
 		}
 		public bool ContainsThisChannelAssociate(Channel aChannel)
 		{

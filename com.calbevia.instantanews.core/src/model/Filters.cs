@@ -16,11 +16,9 @@ namespace com.calbevia.instantanews.core.model
 
 			RegFilters aRegFilters = new RegFilters(currentuser);
 			string[] aFiltersNames = aRegFilters.getFiltersNames();
-			Filter tempFilter ;
 			foreach (string FiltersName in aFiltersNames)
 			{
-				tempFilter = new Filter(FiltersName, currentuser);
-				Add(tempFilter);
+				Add(new Filter(FiltersName, currentuser));
 			}
 			_RegFilters = aRegFilters;
 

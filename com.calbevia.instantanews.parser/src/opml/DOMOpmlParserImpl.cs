@@ -124,9 +124,7 @@ namespace com.calbevia.instantanews.parser.opml
 			OpmlOutline[] opmlOutlines = new OpmlOutline[setOutlines.Count];
 			for(int i=0;i<setOutlines.Count;i++)
 			{
-				XmlNode outline = setOutlines[i];
-				OpmlOutline opmlOutline = this.parseOutline(outline);
-				opmlOutlines[i] = opmlOutline;
+				opmlOutlines[i] = this.parseOutline(setOutlines[i]);
 			}
 			
 			return opmlOutlines;
@@ -181,8 +179,7 @@ namespace com.calbevia.instantanews.parser.opml
 			if(attrib!=null)
 				version = attrib.InnerText;
 
-			OpmlOutline opmlOutline = new OpmlOutline(title,htmlUrl,xmlUrl,description,language,category,version,type);
-			return opmlOutline;
+			return new OpmlOutline(title,htmlUrl,xmlUrl,description,language,category,version,type);
 		}
 	}
 }

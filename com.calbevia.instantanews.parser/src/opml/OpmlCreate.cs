@@ -9,8 +9,7 @@ namespace com.calbevia.instantanews.parser.opml
 		//Cria um arquivo OPML na forma XML
 		public void newOpmlFile(OpmlFile opml, string setPath)
 		{
-			string archiveOpml = setPath;
-			XmlTextWriter xmlWriter = new XmlTextWriter(archiveOpml, null);
+			XmlTextWriter xmlWriter = new XmlTextWriter(setPath, null);
 			
 			// Inicio o documento XML.
 			xmlWriter.Formatting = System.Xml.Formatting.Indented;

@@ -89,8 +89,7 @@ namespace com.calbevia.instantanews.parser.opml
 		{
 			if(setOutlines!=null)
 			{
-				ArrayList collection = new ArrayList(setOutlines);
-				this._myOutlines.AddRange(collection);
+				this._myOutlines.AddRange(setOutlines);
 			}
 		}
 

@@ -43,8 +43,7 @@ namespace com.calbevia.instantanews.parser.rss
 
 			ListHtmlToText = new Hashtable();
 
-            ICollection keys = ListTextToHtml.Keys;
-			foreach (string key in keys)
+			foreach (string key in ListTextToHtml.Keys)
 			{
 				ListHtmlToText.Add(ListTextToHtml[key].ToString(),key);
 			}
@@ -74,8 +73,7 @@ namespace com.calbevia.instantanews.parser.rss
 
 		private static string convertAbstract(string str, Hashtable list)
 		{
-			System.Collections.ICollection keys =  list.Keys;
-			foreach(string key in keys)
+			foreach(string key in list.Keys)
 			{
 				str = str.Replace(key,list[key].ToString());
 			}

@@ -51,7 +51,7 @@ namespace com.calbevia.instantanews.parser.rss
 			}
 			catch(XmlException xmlException)
 			{
-				throw new RssParserException("Invalid RSS Source.\n"+""+xmlException);
+				throw new RssParserException("Invalid RSS Source.\n"+xmlException);
 			}
 			catch(FileNotFoundException fileNotFoundException)
 			{
@@ -149,8 +149,7 @@ namespace com.calbevia.instantanews.parser.rss
 			foreach(System.Xml.XmlNode channelItem in channelItems)
 			{
 				//Realiza o parse de um item e armazena no vetor
-				RssItem item = this.parseItem(channelItem);
-				items[i] = item;
+				items[i] = this.parseItem(channelItem);
 				i++;
 			}
 			

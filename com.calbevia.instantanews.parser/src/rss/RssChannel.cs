@@ -49,8 +49,7 @@ namespace com.calbevia.instantanews.parser.rss
 		{
 			if(items!=null)
 			{
-				ArrayList collection = new ArrayList(items);
-				myItems.AddRange(collection);
+				myItems.AddRange(items);
 			}
 		}
 

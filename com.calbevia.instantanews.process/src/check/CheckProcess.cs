@@ -47,8 +47,7 @@ namespace com.calbevia.instantanews.process.check
                         for (int cc = 0; cc < rc.itemCount(); cc++)
                         {
                             RssItem ri = rc.itemAt(cc);
-                            string item = Selector.getHash(ri.getTitle(), ri.getDescription(), ri.getLink(), ri.getPubDate());
-                            cl.Add(item);
+                            cl.Add(Selector.getHash(ri.getTitle(), ri.getDescription(), ri.getLink(), ri.getPubDate()));
                         }
 
                         int selectedCase = 0;

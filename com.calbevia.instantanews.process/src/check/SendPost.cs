@@ -22,7 +22,6 @@ namespace com.calbevia.instantanews.process.check
 
         private void sendPost(FolderOutlook aDeliveryFolder, string aChannelOrFilterName, string aTitle, string aDescription, string aLink, string aDate)
         {
-            string companie = _Company;
             string channel = "[" + _InstantaNews + "] " + aChannelOrFilterName;
             string subject = aChannelOrFilterName + " : " + aTitle;
             string body = "";
@@ -40,7 +39,7 @@ namespace com.calbevia.instantanews.process.check
             if (aDate != "")
                 text += aDate + "\n";
 
-            _PostNew.Post(aDeliveryFolder.Folder, companie, channel, subject, text, body);
+            _PostNew.Post(aDeliveryFolder.Folder, _Company, channel, subject, text, body);
         }
 
         public void sendPosts(Channel aChannel, RssChannel aRssChannel, int[] aItensToPost)

@@ -82,8 +82,7 @@ namespace com.calbevia.instantanews.process.winform
 			_Channels= Channels.getInstance(_Configuration.CurrentUser);
 			_Channel = _Channels[aChannelName];
 			_FolderDelivery = new FolderDelivery(aConfiguration);
-			FolderOutlook tFolderOutlook = _FolderDelivery.getFolder(_Channel.FolderID,_Channel.FolderPath);
-			_FolderNew = tFolderOutlook;
+			_FolderNew = _FolderDelivery.getFolder(_Channel.FolderID,_Channel.FolderPath);
 			if(_Channel==null)this.Close();
 			_IsNewChannel = false;
 			InitializeComponent();
