@@ -51,19 +51,19 @@ namespace com.calbevia.instantanews.parser.rss
 			}
 			catch(XmlException xmlException)
 			{
-				throw new RssParserException("Invalid RSS Source.\n"+xmlException);
+				throw new RssParserException(RssConstants.RSS_PARSERERROR_XML_EXCEPTION+"\n"+xmlException);
 			}
 			catch(FileNotFoundException fileNotFoundException)
 			{
-				throw new RssParserException("RSS Source doesn't exist\n"+fileNotFoundException);
+				throw new RssParserException(RssConstants.RSS_PARSERERROR_FILE_NOT_FOUND+"\n"+fileNotFoundException);
 			}
 			catch (System.Net.WebException webException)
 			{
-				throw new RssParserException("RSS Source is unavailabe\n"+webException);
+				throw new RssParserException(RssConstants.RSS_PARSERERROR_WEB_EXCEPTION+"\n"+webException);
 			}
 			catch(System.Exception ex)
 			{
-				throw new RssParserException("RSS Source is unavailabe\n"+ex);
+				throw new RssParserException(RssConstants.RSS_PARSERERROR_WEB_EXCEPTION+"\n"+ex);
 			}
 			
 			RssChannel rss = parse(myDocument);
@@ -133,7 +133,7 @@ namespace com.calbevia.instantanews.parser.rss
 			}
 			catch
 			{
-				throw new RssParserException("Invalid RSS Source.");
+				throw new RssParserException(RssConstants.RSS_PARSERERROR_XML_EXCEPTION);
 			}
 			return rss;
 		}

@@ -96,7 +96,7 @@ namespace com.calbevia.instantanews.process.ie
                 {
                     rssChannel = parser.rss.RssParserFactory.getParser(currentConf).parse(aUrl);
 
-                    if (rssChannel.getTitle() == "No title provided.")
+                    if (rssChannel.getTitle() == parser.rss.RssConstants.RSS_PARSERERROR_NO_TITLE)
                         if (language == "pt-br")
                             name = "Esse canal não tem nome.";
                         else
